@@ -21,7 +21,7 @@ namespace Advanced_RustServer_Launcher
                     _ = Management.FileManagement.DeleteFile(tempLoc);
                 }
 
-                Management.FileManagement.DownloadFile(url: StringPool.GITHUB_EXE_URL, saveFolder: tempLoc ?? "", fileName: StringPool.ARSL_EXE_FILE_NAME);
+                Management.FileManagement.DownloadFile(StringPool.GITHUB_EXE_URL, tempLoc ?? "", StringPool.ARSL_EXE_FILE_NAME);
 
                 var versionCurrent = new Version(FileVersionInfo.GetVersionInfo(ExeDir).FileVersion);
                 var versionNew = new Version(FileVersionInfo.GetVersionInfo(tempLoc).FileVersion);
@@ -110,11 +110,11 @@ namespace Advanced_RustServer_Launcher
         start """" ""%curdir%Advanced RustServer Launcher.exe"" 
         ";
 
-                Management.FileManagement.Write_ToFile(fileLoc: tempLoc, writetext: batFile);
+                Management.FileManagement.Write_ToFile(tempLoc, batFile);
                 Management.FileManagement.HideFile(tempLoc, "hide");
-                SteamHandler.GeneralRedirect(RedirectLocation: tempLoc);
+                SteamHandler.GeneralRedirect(tempLoc, "", false, false);
                 Console.Clear();
-                Management.ProcessManagement.ExitApplication(shutdown: true);
+                Management.ProcessManagement.ExitApplication(true);
             }
 
             if (!Enabled)
@@ -216,11 +216,11 @@ namespace Advanced_RustServer_Launcher
 
             void MapSwitchCheck()
             {
-                if (Program.Timed_MapSwitch && !StringPool.NextMapDate.Equals("\"\""))
+                if (Program.Timed_MapSwitch && !StringPool.NextMapDate.Equals(""))
                 {
                     if (DateTime.Parse(StringPool.NextMapDate) == DateTime.Now)
                     {
-                        StringPool.Settings.Change_ConfigSetting(StringPool.Appconfig, "        DateMatch: false", "        DateMatch: true");
+                        StringPool.Settings.Change_ConfigSetting(StringPool.Serverconfig, "        DateMatch: false", "        DateMatch: true");
                         NextMapDate_Clear();
                         return;
                     }
@@ -454,7 +454,7 @@ namespace Advanced_RustServer_Launcher
                         Console.Clear();
 
                         _ = Process.Start(StringPool.SERVERDIR);
-                        Management.ProcessManagement.ExitApplication(shutdown: true);
+                        Management.ProcessManagement.ExitApplication(true);
                     }
                 }
             }

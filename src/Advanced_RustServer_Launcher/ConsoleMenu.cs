@@ -832,7 +832,7 @@ namespace Advanced_RustServer_Launcher
                             Thread.Sleep(WaitTime);
                             Console.Clear();
                             // check if client location is already set.
-                            if (!clientinstall_loc().Equals("\"\""))
+                            if (!clientinstall_loc().Equals(""))
                             {
                                 Writeline(newline_x5, "Your Current Client Location is Set To: " + clientinstall_loc(), newline_x5);
                                 Writeline(newline_x3, "Do You Want To Continue With This Location?", "");
@@ -1830,7 +1830,7 @@ namespace Advanced_RustServer_Launcher
                 ProcessDisabled(!Enabled, "Client_Wipe_Module", false);
             }
             // if install loc is not set, ask for location
-            else if (clientinstall_loc().Equals("\"\""))
+            else if (clientinstall_loc().Equals(""))
             {
                 InputModule();
             }

@@ -196,7 +196,7 @@ namespace Advanced_RustServer_Launcher
                 #endregion
             }
 
-            public static void UnZip_OverWrite(string sourceZipFilePath, string destinationDirectoryName, bool overwrite)
+            public static void UnZip_OverWrite(string sourceZipFilePath, string destinationDirectoryName, bool overwrite = true)
             { // Extracts from a .zip file
 
                 #region UNZIP_METHOD
@@ -257,12 +257,13 @@ namespace Advanced_RustServer_Launcher
                 #endregion
             }
 
-            public static void DeleteFile(string FileDir)
+            public static bool DeleteFile(string filePath)
             { // Deletes a file
 
                 #region File_Management_Delete
-                File.Delete(FileDir);
+                File.Delete(filePath);
                 Thread.Sleep(50);
+                return !File.Exists(filePath);
                 #endregion
             }
 

@@ -4,7 +4,7 @@ using System.Drawing;
 
 namespace Advanced_RustServer_Launcher
 {
-    public class FormMenu : FormTitleBar
+    public class FormMenu : Form_Window
     {
         private IContainer components = null;
         public Menu_Default Menu_Left;

@@ -312,12 +312,18 @@ namespace Advanced_RustServer_Launcher
                 }
             }
 
-            public static void Writeline(string vertical, string textToEnter, string endspace)
+            public static void Writeline(string newLine, string text = "", string endspace = "")
             {
                 if (endspace != "")
-                { CMD.Write(string.Format(vertical + "{0," + ((CMD.WindowWidth / 2) + textToEnter.Length / 2) + "}", textToEnter) + endspace, (object)(CMD.CursorVisible = false)); }
+                { CMD.Write(string.Format(newLine + "{0," + ((CMD.WindowWidth / 2) + text.Length / 2) + "}", text) + endspace, (object)(CMD.CursorVisible = false)); }
                 else
-                { CMD.Write(string.Format(vertical + "{0," + ((CMD.WindowWidth / 2) + textToEnter.Length / 2) + "}", textToEnter), (object)(CMD.CursorVisible = false)); }
+                { CMD.Write(string.Format(newLine + "{0," + ((CMD.WindowWidth / 2) + text.Length / 2) + "}", text), (object)(CMD.CursorVisible = false)); }
+            }
+
+            public static void inputlocation(bool visible)
+            { // Places the cursor where the answer is typed, under the centred question
+                CMD.CursorVisible = visible;
+                CMD.SetCursorPosition(CMD.WindowWidth / 2, CMD.CursorTop);
             }
 
             public static void ProcessDisabled(bool Process_Disabled, string Process, bool close = true)

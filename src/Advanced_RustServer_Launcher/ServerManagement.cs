@@ -136,7 +136,7 @@ namespace Advanced_RustServer_Launcher
                 { ARSLMain.Install_Date_Check(); return; }
 
                 ServerCfg_Reload(nameof(StringPool.Btstrap.LastOxidePatch));
-                if (StringPool.LastOxidePatch != "\"\"")
+                if (StringPool.LastOxidePatch != "")
                 {
                     if (LastPatchDate_Compare())
                     {

@@ -69,7 +69,7 @@ namespace Advanced_RustServer_Launcher
         }
 
         //this are menu categories.
-        public static void HostType(ConsoleMenu.MenuPart type)
+        public static void HostType(ConsoleMenu.MenuPart type = ConsoleMenu.MenuPart.Question)
         {
             if (type == ConsoleMenu.MenuPart.Question)
             {
@@ -410,7 +410,7 @@ namespace Advanced_RustServer_Launcher
             {
                 // The Replace calls match the literal backslash-r-backslash-n text, not CR and LF.
                 // Trim is what removes the real newline before IPAddress.Parse.
-                bat_PublicIP = IPAddress.Parse(new WebClient().DownloadString("http://icanhazip.com").Replace("\\r\\n", "")
+                bat_PublicIP = IPAddress.Parse(new WebClient().DownloadString(StringPool.PublicIP_URL).Replace("\\r\\n", "")
                     .Replace("\\n", "").Trim()).ToString();
             }
 
@@ -421,7 +421,7 @@ namespace Advanced_RustServer_Launcher
                 {
                     // Connecting a UDP socket sends no packet. It only selects the local interface
                     // that routes outward, whose address is then read.
-                    socket.Connect("8.8.8.8", 65530);
+                    socket.Connect(StringPool.RouteProbe_IP, 65530);
                     localIP = (socket.LocalEndPoint as IPEndPoint).Address.ToString();
                     if (!bat_ServerIP.Equals(localIP))
                     {

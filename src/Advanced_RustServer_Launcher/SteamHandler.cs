@@ -5,7 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using Advanced_RustServer_Launcher.Management;
+using static Advanced_RustServer_Launcher.Management;
 
 namespace Advanced_RustServer_Launcher
 {

@@ -1,0 +1,19 @@
+using System.IO;
+using System.Linq;
+
+namespace Advanced_RustServer_Launcher
+{
+    /// <summary>
+    /// Changes lines of a start bat that the Start Example Creator already wrote.
+    /// </summary>
+    public static class StartExampleAdjuster
+    {
+        /// <summary>
+        /// Replaces the old map-URL line of the bat with the new one; a bat without one is left as it is.
+        /// </summary>
+        public static void AdjustBatURL(string batFile, string oldLine, string newLine)
+        {
+            File.WriteAllLines(batFile, File.ReadAllLines(batFile).Select(line => line == oldLine && oldLine != "" ? newLine : line));
+        }
+    }
+}
