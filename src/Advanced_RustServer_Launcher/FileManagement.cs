@@ -74,6 +74,7 @@ namespace Advanced_RustServer_Launcher
             { // Adds filesecurity to a file
 
                 #region Filesecurity
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT) { return; } // no file ACLs outside Windows (Mono)
                 var fileSecurity = File.GetAccessControl(fileName);
                 fileSecurity.AddAccessRule(new FileSystemAccessRule(account, rights, controlType));
                 File.SetAccessControl(fileName, fileSecurity);
