@@ -63,6 +63,7 @@ def command(line):
     redirect = re.match(r"^(echo.*?)\s*(>>?)\s*(\S+)$", line, re.I)
     if redirect:
         text, mode, target = redirect.groups()
+        target = target.strip('"')
         if target.lower() != "nul":
             with open(target, "a" if mode == ">>" else "w") as f:
                 f.write(text[5:] + "\n")
@@ -72,6 +73,8 @@ def command(line):
     args = words(line)
     if low in ("echo off", "echo on"):
         pass
+    elif low == "echo":
+        print("ECHO is off.", flush=True)
     elif low == "echo." or low.startswith("echo "):
         print(line[5:], flush=True)
     elif low.startswith("cd "):

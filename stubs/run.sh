@@ -63,5 +63,6 @@ export DISPLAY=":$display" MONO_IOMAP=all ARSL_RUN_DIR="$run"
 
 cd "$run"
 mono "Advanced RustServer Launcher.exe" "$@" || true
-# A launcher restarted by the self-update bat, or started for another server, keeps the run going.
-while pgrep -f "mono .*Advanced RustServer Launcher.exe" >/dev/null; do sleep 1; done
+# A bat still running, a launcher restarted by the self-update bat, or one started for another
+# server keeps the run going.
+while pgrep -f "mono.*Advanced RustServer Launcher.exe|$stubs/cmd.py" >/dev/null; do sleep 1; done

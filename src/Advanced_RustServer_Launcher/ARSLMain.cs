@@ -177,7 +177,7 @@ namespace Advanced_RustServer_Launcher
                 {
                     if (File.Exists(path: (StringPool.SERVERDIR + "UnityPlayer.dll")) && File.Exists(StringPool.NextBatLoc) && File.Exists(StringPool.MainBatLoc))
                     {
-                        SteamHandler.StartSteamCMD();
+                        SteamHandler.StartSteamCMD(false);
                         return;
                     }
                 }
@@ -189,11 +189,11 @@ namespace Advanced_RustServer_Launcher
                     if (Y_N_Menu(ConsoleMenu.YN_Menu.AutoCancel_NO, 7))
                     {
                         bool flag = true;
-                        while (flag)
+                        if (flag)
                         {
                             if (File.Exists(path: (StringPool.SERVERDIR + "UnityPlayer.dll")) && File.Exists(StringPool.NextBatLoc) && File.Exists(StringPool.MainBatLoc))
                             {
-                                SteamHandler.StartSteamCMD();
+                                SteamHandler.StartSteamCMD(false);
                             }
                         }
                     }
@@ -218,10 +218,11 @@ namespace Advanced_RustServer_Launcher
             {
                 if (Program.Timed_MapSwitch && !StringPool.NextMapDate.Equals(""))
                 {
-                    if (DateTime.Parse(StringPool.NextMapDate) == DateTime.Now)
+                    if (DateTime.Parse(StringPool.NextMapDate) <= DateTime.Now)
                     {
                         StringPool.Settings.Change_ConfigSetting(StringPool.Serverconfig, "        DateMatch: false", "        DateMatch: true");
                         NextMapDate_Clear();
+                        Management.ProcessManagement.ServerCfg_Reload(nameof(StringPool.Btstrap.NextMapDate));
                         return;
                     }
                     Console.Clear();
@@ -266,6 +267,13 @@ namespace Advanced_RustServer_Launcher
                 if (type == StringPool.Launcher.mapswitchcheck)
                 {
                     MapSwitchCheck();
+                }
+
+                if (type == StringPool.Launcher.exefailhandle)
+                {   // the launcher download failed: startup goes on without the update
+                    SteamHandler.StartFeedback();
+                    start_serverUpdate();
+                    StartExampleCheck();
                 }
                 return;
             }
@@ -466,7 +474,7 @@ namespace Advanced_RustServer_Launcher
             {
                 if (File.Exists(path: (StringPool.SERVERDIR + "UnityPlayer.dll")) && File.Exists(StringPool.NextBatLoc) && File.Exists(StringPool.MainBatLoc))
                 {
-                    SteamHandler.StartSteamCMD();
+                    SteamHandler.StartSteamCMD(false);
                     return;
                 }
             }
@@ -478,11 +486,11 @@ namespace Advanced_RustServer_Launcher
                 if (Y_N_Menu(ConsoleMenu.YN_Menu.AutoCancel_NO, 7))
                 {
                     bool flag = true;
-                    while (flag)
+                    if (flag)
                     {
                         if (File.Exists(path: (StringPool.SERVERDIR + "UnityPlayer.dll")) && File.Exists(StringPool.NextBatLoc) && File.Exists(StringPool.MainBatLoc))
                         {
-                            SteamHandler.StartSteamCMD();
+                            SteamHandler.StartSteamCMD(false);
                         }
                     }
                 }

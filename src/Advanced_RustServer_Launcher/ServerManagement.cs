@@ -66,9 +66,9 @@ namespace Advanced_RustServer_Launcher
                             case ConsoleKey.D2:
                             case ConsoleKey.NumPad2:
                                 Server_First_Install(StringPool.FirstServerInstall.SetOxideTrue); break;
-                            // Case Defaul / Other Keys
+                            // Case Defaul / Other Keys: wait again
                             default:
-                                break;
+                                Server_First_Install(Type); break;
                         }
                     }
                     else

@@ -212,7 +212,7 @@ namespace Advanced_RustServer_Launcher
                 Management.FileManagement.Write_ToFile(StringPool.RustServerUpdate_Bat, printbat1);
                 // Short pause between writing the update script and launching the installer.
                 Thread.Sleep(500);
-                SteamHandler.StartSteamCMD();
+                SteamHandler.StartSteamCMD(false);
                 ServerName();
             }
 
@@ -226,7 +226,7 @@ namespace Advanced_RustServer_Launcher
                 StringPool.Settings.Change_ConfigSetting(StringPool.Serverconfig, "        ServerBranch: Mainbranch",
                     "        ServerBranch: Stagingbranch");
                 Thread.Sleep(500);
-                SteamHandler.StartSteamCMD();
+                SteamHandler.StartSteamCMD(false);
                 ServerName();
             }
 
@@ -238,7 +238,7 @@ namespace Advanced_RustServer_Launcher
                 StringPool.Settings.Change_ConfigSetting(StringPool.Serverconfig, "        ServerBranch: Mainbranch",
                     "        ServerBranch: Staging_aux01");
                 Thread.Sleep(500);
-                SteamHandler.StartSteamCMD();
+                SteamHandler.StartSteamCMD(false);
                 ServerName();
             }
 
@@ -250,7 +250,7 @@ namespace Advanced_RustServer_Launcher
                 StringPool.Settings.Change_ConfigSetting(StringPool.Serverconfig, "        ServerBranch: Mainbranch",
                     "        ServerBranch: Staging_aux02");
                 Thread.Sleep(500);
-                SteamHandler.StartSteamCMD();
+                SteamHandler.StartSteamCMD(false);
                 ServerName();
             }
         }
@@ -705,7 +705,7 @@ namespace Advanced_RustServer_Launcher
                         //input line for the admin list. And than give the after lines if there is more to come.
                         string PassownerID = "ownerid " + $"{bat_ownerid}" + " \"" + $"{bat_ownername}" + "\" \"" +
                                              "Owner" + "\"";
-                        Management.FileManagement.Write_ToFile($"{StringPool.TEMP_DIR}users.cfg", PassownerID);
+                        Management.FileManagement.Write_ToFile($"{StringPool.TEMP_DIR}users.cfg", PassownerID + Environment.NewLine);
 
                         UsersMemory(PassownerID);
                         Console.Clear();
@@ -743,7 +743,7 @@ namespace Advanced_RustServer_Launcher
             {
                 if (!File.Exists(StringPool.BACKUP_DIR_Gen + "users.cfg"))
                 {
-                    Management.FileManagement.Write_ToFile(StringPool.BACKUP_DIR_Gen + "users.cfg", PassownerID);
+                    Management.FileManagement.Write_ToFile(StringPool.BACKUP_DIR_Gen + "users.cfg", PassownerID + Environment.NewLine);
                 }
                 else
                 {

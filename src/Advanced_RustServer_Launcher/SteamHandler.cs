@@ -1115,12 +1115,11 @@ namespace Advanced_RustServer_Launcher
             return isrunning;
         }
         /// <summary>
-        /// Returns whether the stored map date matches the current time.
+        /// Returns whether the stored map date has been reached.
         /// </summary>
         static bool DateTimeMatch()
         {
-            DateTime.TryParse(StringPool.NextMapDate, out DateTime o);
-            return StringPool.NextMapDate.Equals(DateTime.Now);
+            return DateTime.TryParse(StringPool.NextMapDate, out DateTime o) && o <= DateTime.Now;
         }
     }
 

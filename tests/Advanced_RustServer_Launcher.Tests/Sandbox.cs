@@ -10,8 +10,11 @@ namespace Advanced_RustServer_Launcher.Tests
     /// </summary>
     static class Sandbox
     {
+        static readonly string LauncherExe = StringPool.ARSL_EXE_FILE_Dir;
+
         public static string Create(int server = 1)
         {
+            StringPool.ARSL_EXE_FILE_Dir = LauncherExe;
             string dir = Path.Combine(Path.GetTempPath(), "arsl-" + Path.GetRandomFileName());
             StringPool.MAIN_APP_DIR = dir + Path.DirectorySeparatorChar;
             StringPool.ServerNumber = server;
@@ -22,7 +25,11 @@ namespace Advanced_RustServer_Launcher.Tests
             Directory.CreateDirectory(StringPool.BACKUP_DIR);
             StringPool.Settings.Server_CONFIG_BuildCheck();
             StringPool.stringReset();
+            StringPool.FirstInstall = false;
+            SteamHandler.CMDIsReady = SteamHandler.ServerIsReady = false;
+            SteamHandler.file = StringPool.SteamUpdateLOG;
             Program.WaitTime = 1;
+            Program.menutime = 1;
             return dir;
         }
     }
