@@ -1260,8 +1260,8 @@ namespace Advanced_RustServer_Launcher
                 {
                     Write_ToFile(RustServerUpdate_Bat, VanillaString, true);
                 }
-                // wait for start steamcmd
-                SteamHandler.StartSteamCMD(false);
+                // wait for start steamcmd: the bat is written again right after
+                SteamHandler.Redirect(ProcessWindowStyle.Normal, RustServerUpdate_Bat, "", true);
                 // reselt remove oxide global
                 validate_serverupdate_removeOxide = false;
                 // write the normal update bat again
@@ -1632,8 +1632,9 @@ namespace Advanced_RustServer_Launcher
                     Writeline(newline_x5, "Server Cleanup Completed!", newline_x5);
                     Thread.Sleep(WaitTime);
                     Console.Clear();
-                    // Restarting from Launcher.appstart makes the launcher run its install steps
-                    // for the removed server again.
+                    // Restarting from Launcher.appstart, after the folders and config are made
+                    // again, makes the launcher run its install steps for the removed server again.
+                    CheckDirectories();
                     ARSLMain.ARSL_Launcher(Launcher.appstart);
 
                 }
@@ -2365,8 +2366,8 @@ namespace Advanced_RustServer_Launcher
         {
             // DateTime.Parse uses the current culture, which matches how UpdateLastPatchDate
             // writes the value. Example: patched 10:00 yesterday and now 11:00 today means more
-            // than a day, so this returns false.
-            if (DateTime.Parse(oxide_lastpatched()) < DateTime.Now.AddDays(-1))
+            // than a day, so this returns false, as does a server that was never patched.
+            if (oxide_lastpatched() == "" || DateTime.Parse(LastOxidePatch) < DateTime.Now.AddDays(-1))
             {
                 return false;
             }

@@ -1126,19 +1126,19 @@ namespace Advanced_RustServer_Launcher
                                 Console.Clear();
                                 // Replaces the trailing 0 of ?dl=0 with 1. Example:
                                 // ...file.map?dl=0 becomes ...file.map?dl=1.
-                                Management.FileManagement.Write_ToFile(StringPool.NextBatLoc,
+                                Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc,
                                     "    +levelurl \"" + EscapeBatchValue(PassMapUrl.Remove(PassMapUrl.Length - 1, 1)) + "1" +
                                     '\"' + ' ' + "^", false);
                             }
                             else
                             {
-                                Management.FileManagement.Write_ToFile(StringPool.NextBatLoc,
+                                Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc,
                                     "    +levelurl \"" + EscapeBatchValue(PassMapUrl) + '\"' + ' ' + "^", false);
                             }
                         }
                         else
                         {
-                            Management.FileManagement.Write_ToFile(StringPool.NextBatLoc,
+                            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc,
                                 "    +levelurl \"" + EscapeBatchValue(PassMapUrl) + '\"' + ' ' + "^", false);
                         }
                     }
