@@ -403,6 +403,7 @@ namespace Advanced_RustServer_Launcher
             this.Name = "Form_Window";
             this.Padding = new Padding(3);
             this.FormClosing += FormWindow_FormClosing;
+            this.Load += Form1_Load;
             this.Resize += BorderLessForm_Resize;
             TitleBarButtons.ResumeLayout(false);
             panelTitleBar.ResumeLayout(false);
