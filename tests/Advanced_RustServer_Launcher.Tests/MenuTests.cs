@@ -131,15 +131,15 @@ namespace Advanced_RustServer_Launcher.Tests
         [Fact]
         public void The_link_menu_opens_each_link()
         {
-            string dir = Installed();
-            string opened = Path.Combine(dir, "opened.txt");
-            string browser = TestSite.Program(Path.Combine(dir, "browser.exe"), $"System.IO.File.AppendAllText(@\"{opened}\", \"x\"); return 0;");
+            string opened = Path.Combine(Installed(), "opened");
+            Directory.CreateDirectory(opened);
+            string browser = TestSite.Program(Path.Combine(opened, "..", "browser.exe"), $"System.IO.File.WriteAllText(@\"{opened}/\" + System.Guid.NewGuid(), \"\"); return 0;");
             ARSL_Discord_inv = RustEdit_inv = Umod_inv = RustEdit_WebURL = Umod_WebURL = browser;
             using (new ConsoleScript(StartQuestion, "512345q"))
             {
                 Assert.Throws<ConsoleScript.Stop>(() => ConsoleMenu.Console_Menu(ConsoleMenu.MenuPart.Question));
-                for (int i = 0; i < 100 && (!File.Exists(opened) || File.ReadAllText(opened).Length < 5); i++) System.Threading.Thread.Sleep(100);
-                Assert.Equal("xxxxx", File.ReadAllText(opened));
+                for (int i = 0; i < 100 && Directory.GetFiles(opened).Length < 5; i++) System.Threading.Thread.Sleep(100);
+                Assert.Equal(5, Directory.GetFiles(opened).Length);
             }
         }
 
