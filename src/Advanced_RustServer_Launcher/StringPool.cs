@@ -87,12 +87,12 @@ namespace Advanced_RustServer_Launcher
         /// </summary>
         public static void stringReset()
         {
-            Appconfig = MAIN_APP_DIR + @"RustServers\AppConfig.ini";
+            string root = MAIN_APP_DIR + @"RustServers\";
+            Appconfig = root + "AppConfig.ini";
             string folder = Settings.App_CONFIG_Reader("FolderName" + ServerNumber);
             multifoldername = folder == "" ? "Server" + ServerNumber : folder;
             currentserver = multifoldername.Replace(@"\", "");
 
-            string root = MAIN_APP_DIR + @"RustServers\";
             SERVERDIR = root + multifoldername + @"\";
             TEMP_DIR = root + @"Temp\" + multifoldername + @"\";
             CHECKFILES_DIR = root + @"CheckFiles\" + multifoldername + @"\";
