@@ -1170,8 +1170,7 @@ namespace Advanced_RustServer_Launcher
                 Console.Clear();
                 // final text
                 Writeline(newline_x5, "Next Map Execution Date Set To:", "");
-                // NextMapDate is the program's loaded value, not the text just typed, and this
-                // method does not reload it.
+                ServerCfg_Reload(nameof(Btstrap.NextMapDate));
                 Writeline(newline_x2, NextMapDate, newline_x5);
                 // wait time unified
                 Thread.Sleep(WaitTime);

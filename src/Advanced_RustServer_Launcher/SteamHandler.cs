@@ -119,14 +119,13 @@ namespace Advanced_RustServer_Launcher
             //--Write Update Output To Console--
             void writeUpdateoutput(bool first_install)
             {
-                // Reads the log before the existence check, so a missing log throws here and lands
-                // in the caller's catch.
-                string newData = "";
-                newData = System.IO.File.ReadAllText(StringPool.ServerUpdateLOG);
-                List<string> lines = System.IO.File.ReadAllLines(StringPool.ServerUpdateLOG).ToList();
-
+                // A missing log (already echoed and deleted by an earlier run) is passed over.
                 if (File.Exists(StringPool.ServerUpdateLOG) == true)
                 {
+                    string newData = "";
+                    newData = System.IO.File.ReadAllText(StringPool.ServerUpdateLOG);
+                    List<string> lines = System.IO.File.ReadAllLines(StringPool.ServerUpdateLOG).ToList();
+
                     Console.Clear();
                     ProcessManagement.TextColor("Gray");
                     // The marker path is built from STEAM_CMD_DIR, so it only matches when the log

@@ -36,6 +36,19 @@ namespace Advanced_RustServer_Launcher.Tests
         }
 
         [Fact]
+        public void The_date_typed_in_the_wipe_menu_is_stored_and_shown()
+        {
+            Sandbox.Create();
+            string date = new DateTime(2030, 1, 2, 3, 4, 5).ToString();
+            using (var console = new ConsoleScript(date, "91y", date))
+            {
+                Assert.Throws<ConsoleScript.Stop>(() => ConsoleMenu.Console_Menu(ConsoleMenu.MenuPart.Question));
+                Assert.Equal(date, Settings.Server_CONFIG_Reader("NextMapDate"));
+                Assert.Contains(date, console.Output.Substring(console.Output.IndexOf("Next Map Execution Date Set To:")));
+            }
+        }
+
+        [Fact]
         public void A_server_exit_after_the_set_date_restarts_the_launcher_into_the_map_switch()
         {
             string dir = Sandbox.Create();

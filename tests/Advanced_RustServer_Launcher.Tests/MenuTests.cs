@@ -104,6 +104,20 @@ namespace Advanced_RustServer_Launcher.Tests
             }
         }
 
+        [Fact]
+        public void After_the_validation_feedback_the_startup_goes_on_to_the_server_start()
+        {
+            Installed();
+            Set(Serverconfig, "Install Date", "\"\"", "\"1/1/2026 10:00:00 AM\"");
+            File.WriteAllText(ServerUpdateLOG, "Success! App '258550' fully installed.\r\n");
+            using (var console = new ConsoleScript("Starting Rust Server", "qn"))
+            {
+                // As after the validating bat: its log is echoed and deleted, then the menu, Q and N.
+                Assert.Throws<ConsoleScript.Stop>(() => SteamHandler.StartFeedback(false, true));
+                Assert.Contains("Starting Rust Server", console.Output);
+            }
+        }
+
         [Theory]
         [InlineData("Mainbranch", "+app_update 258550 +quit")]
         [InlineData("Stagingbranch", "+app_update 258550 -beta staging +quit")]
