@@ -1,6 +1,3 @@
-using System.IO;
-using System.Linq;
-
 namespace Advanced_RustServer_Launcher
 {
     /// <summary>
@@ -13,7 +10,7 @@ namespace Advanced_RustServer_Launcher
         /// </summary>
         public static void AdjustBatURL(string batFile, string oldLine, string newLine)
         {
-            File.WriteAllLines(batFile, File.ReadAllLines(batFile).Select(line => line == oldLine && oldLine != "" ? newLine : line));
+            if (oldLine != "") { StringPool.Settings.Change_ConfigSetting(batFile, oldLine, newLine); }
         }
     }
 }
