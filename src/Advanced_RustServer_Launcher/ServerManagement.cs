@@ -242,7 +242,7 @@ namespace Advanced_RustServer_Launcher
                         {
                             CMD.Clear(); Writeline(StringPool.newline_x5, $"Invallid Map Link / Location:", "");
                             Thread.Sleep(Program.WaitTime); Writeline(StringPool.newline, $"\"{Ask_NEW_Map_URL}\"", "");
-                            Thread.Sleep(Program.WaitTime); ChangeURL();
+                            Thread.Sleep(Program.WaitTime); ChangeURL(); return;
                         }
                         else if (Ask_NEW_Map_URL.Contains("dropbox"))
                         {
@@ -262,7 +262,7 @@ namespace Advanced_RustServer_Launcher
 
                         ARSLMain.Install_Date_Check();
                     }
-                    catch (Exception)
+                    catch (UriFormatException)
                     {
                         CMD.Clear();
                         Writeline(StringPool.newline_x5, $"Invallid WebsiteURL", "");

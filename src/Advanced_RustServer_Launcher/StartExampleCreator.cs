@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Security.Cryptography;
 using System.Threading;
 
 
@@ -449,11 +450,11 @@ namespace Advanced_RustServer_Launcher
                 Console.Clear();
                 Management.ProcessManagement.Writeline($"{StringPool.newline_x5}", "Unable to Receive IP-Adress.");
                 Thread.Sleep(1500);
+                // The retry runs the rest of the wizard itself.
                 ServerIP();
+                return;
             }
 
-            // After a failed attempt the recursive call has already run the rest of the wizard.
-            // Flow then reaches this line a second time.
             ServerPort();
         }
 
@@ -589,8 +590,11 @@ namespace Advanced_RustServer_Launcher
         public static void RconPassword()
         {
             // The random suffix is chosen before the prompt so the shown password matches the one
-            // used when input is left empty.
-            string randompass = $"My$3rv3rP@s$w0rd{StringPool.GetRandomNumber(1, 1000000)}";
+            // used when input is left empty. It is 15 bytes from the cryptographic generator, 20
+            // URL-safe Base64 characters, so the password cannot be guessed.
+            byte[] secret = new byte[15];
+            using (var generator = new RNGCryptoServiceProvider()) { generator.GetBytes(secret); }
+            string randompass = $"My$3rv3rP@s$w0rd{Convert.ToBase64String(secret).Replace('+', '-').Replace('/', '_')}";
 
             Console.Clear();
             Management.ProcessManagement.Writeline($"{StringPool.newline_x5}",
@@ -637,8 +641,7 @@ namespace Advanced_RustServer_Launcher
                     Management.ProcessManagement.Writeline($"{StringPool.newline_x3}",
                         "Do you want to restore this admin list?");
                     Management.ProcessManagement.Writeline($"{StringPool.newline}", "The rest is not implemented yet");
-                    // Yes copies the backup into TEMP_DIR. File.Copy throws if the target already
-                    // exists, because no overwrite flag is passed.
+                    // Yes copies the backup into TEMP_DIR, over a users.cfg already there.
                     if (ConsoleMenu.Y_N_Menu(ConsoleMenu.YN_Menu.AutoCancel_NO, 15))
                     {
                         var keepworking = true;
@@ -735,7 +738,7 @@ namespace Advanced_RustServer_Launcher
 
             void CopyCFG()
             {
-                File.Copy(StringPool.BACKUP_DIR_Gen + "users.cfg", $@"{StringPool.TEMP_DIR}users.cfg");
+                File.Copy(StringPool.BACKUP_DIR_Gen + "users.cfg", $@"{StringPool.TEMP_DIR}users.cfg", true);
                 ownerid();
             }
 
@@ -1083,10 +1086,9 @@ namespace Advanced_RustServer_Launcher
                         Console.Clear();
                         MapChoice(ConsoleMenu.MenuPart.Question);
                     }
+                    return;
                 }
 
-                // This line is also reached after the custom-map branch above, because that branch
-                // has no return.
                 Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, "    +server.level \"HapisIsland\" ^", false);
                 PrintBatch_2();
             }
@@ -1149,19 +1151,21 @@ namespace Advanced_RustServer_Launcher
                         Thread.Sleep(1000);
                         Management.ProcessManagement.Writeline($"{StringPool.newline}", $"\"{PassMapUrl}\"");
                         Thread.Sleep(2000);
+                        // The retry runs the rest of the wizard itself.
                         ModdedInput();
+                        return;
                     }
                 }
-                catch (Exception)
+                catch (UriFormatException)
                 {
                     Console.Clear();
                     Management.ProcessManagement.Writeline($"{StringPool.newline_x5}", "Invallid WebsiteURL");
                     Thread.Sleep(1500);
                     ModdedInput();
+                    return;
                 }
 
-                // Reached after every path above, including after the recursive ModdedInput calls
-                // return.
+                // Reached once a valid map URL is written.
                 MapCreatorOpt();
             }
 
@@ -1499,9 +1503,9 @@ namespace Advanced_RustServer_Launcher
 
                 Management.ProcessManagement.Writeline($"{StringPool.newline_x5}",
                     "Waiting for your ports to be forwarded.");
-                // Spins until the port-forward script writes its log file. The check inside the
-                // loop can never be true, so the log and the script are not deleted here.
-                while (!File.Exists(pfl))
+                // Spins until the port-forward script writes its log file, then deletes the log and
+                // the script, so a later run waits for its own log.
+                while (true)
                 {
                     if (File.Exists(pfl))
                     {

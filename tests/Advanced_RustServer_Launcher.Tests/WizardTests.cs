@@ -31,9 +31,22 @@ namespace Advanced_RustServer_Launcher.Tests
                     "    +rcon.port \"28018\" ^", "    +server.gamemode vanilla ^", "    +server.level \"Procedural Map\" ^",
                     "    +server.worldsize 6000 ^", "    +server.saveinterval 300", "  if %errorlevel% == 0 (Exit /b 0)" })
                     Assert.Contains(line, bat);
-                Assert.Contains(bat, line => line.StartsWith("    +rcon.password \"My$3rv3rP@s$w0rd"));
+                Assert.Contains(bat, line => System.Text.RegularExpressions.Regex.IsMatch(line, @"^    \+rcon\.password ""My\$3rv3rP@s\$w0rd[\w-]{20}"" \^$"));
                 Assert.Equal("ownerid 76561198000000001 \"Tester\" \"Owner\"", File.ReadAllLines(TEMP_DIR + "users.cfg")[0]);
                 Assert.Contains("Invalid Input.", console.Output);
+            }
+        }
+
+        [Fact]
+        public void Restoring_the_admin_list_replaces_an_earlier_users_cfg_and_adds_the_owner()
+        {
+            Sandbox.Create();
+            File.WriteAllText(BACKUP_DIR_Gen + "users.cfg", "ownerid 1 \"a\" \"Owner\"" + System.Environment.NewLine);
+            File.WriteAllText(TEMP_DIR + "users.cfg", "ownerid 9 \"left from an earlier run\" \"Owner\"" + System.Environment.NewLine);
+            using (new ConsoleScript("Successfull added your SteamID", "yy", "2", "b"))
+            {
+                Assert.Throws<ConsoleScript.Stop>(() => StartExampleCreator.setadmin());
+                Assert.Equal(new[] { "ownerid 1 \"a\" \"Owner\"", "ownerid 2 \"b\" \"Owner\"" }, File.ReadAllLines(TEMP_DIR + "users.cfg"));
             }
         }
 
