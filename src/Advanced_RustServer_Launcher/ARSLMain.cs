@@ -357,6 +357,7 @@ namespace Advanced_RustServer_Launcher
                 Management.ProcessManagement.LoadingAnimation("Changing To New Map", ".", 350, 3, true, true);
                 File.Copy(StringPool.NextBatLoc, StringPool.MainBatLoc);
                 StringPool.Settings.Change_ConfigSetting(StringPool.Serverconfig, "        DateMatch: true", "        DateMatch: false");
+                Management.ProcessManagement.ServerCfg_Reload(nameof(StringPool.Btstrap.NextMapDate));
                 BatchCheckComplete();
             }
             else

@@ -11,15 +11,14 @@ namespace Advanced_RustServer_Launcher
 {
 
     /// <summary>
-    /// Static state shared by the install, update and launch steps; the ready flags and the chosen
-    /// log path persist for the life of the process.
+    /// Static state shared by the install, update and launch steps; Redirect clears a ready flag
+    /// when it starts the run that sets it.
     /// </summary>
     public class SteamHandler
     {
         public static string CompletionText = "";
         /// <summary>
-        /// Starts on the SteamCMD log; IsReadyCheck switches it to the server log and nothing here
-        /// switches it back.
+        /// The log IsReadyCheck polls: the SteamCMD log, or the server log for a CMD false call.
         /// </summary>
         public static string file = StringPool.SteamUpdateLOG;
         public static string UpdateData = "";
@@ -29,9 +28,9 @@ namespace Advanced_RustServer_Launcher
         //--Will Check Completion Of Update
         public static void IsReadyCheck(string CompletionText, bool CMD = true)
         {
-            // Because file is static, one call with CMD false makes every later call read the
-            // server log, even calls with CMD true.
-            if (CMD == false) { file = StringPool.ServerUpdateLOG; }
+            // Each call picks its own log, so a SteamCMD check after a server check reads the
+            // SteamCMD log again.
+            if (CMD == false) { file = StringPool.ServerUpdateLOG; } else { file = StringPool.SteamUpdateLOG; }
 
             //--Get Lines From File--
             List<string> lines = System.IO.File.ReadAllLines(file).ToList();
@@ -98,7 +97,7 @@ namespace Advanced_RustServer_Launcher
                 // Always scans ServerUpdateLOG, whatever FileToRead is.
                 List<string> lines = System.IO.File.ReadAllLines(StringPool.ServerUpdateLOG).ToList();
                 var ff = System.IO.File.ReadAllLines(FileToRead);
-                string t = ff.ToString();
+                string t = string.Concat(ff).Trim();
                 foreach (string line in lines)
                 {
                     if (t == "" || t == " " || t == "\n")
@@ -360,8 +359,8 @@ namespace Advanced_RustServer_Launcher
                 // Set before counting; IsReadyCheck reads this static value.
                 CompletionText = "Success! App";
 
-                // When a previous run already set ServerIsReady, the countdown is skipped and the
-                // log is echoed straight away.
+                // When this run's update already set ServerIsReady, the countdown is skipped and
+                // the log is echoed straight away.
                 if (ServerIsReady == false)
                 {
                     if (StringPool.FirstInstall == true) { ProcessManagement.Writeline(StringPool.newline_x5, "Installing Server", ""); ProcessManagement.Writeline(StringPool.newline, "   Estimated time: ", ""); ProcessManagement.Writeline(StringPool.newline_x2, "     ", ""); count(60); }
@@ -574,7 +573,8 @@ namespace Advanced_RustServer_Launcher
             {
                 Console.Clear();
 
-                // Nothing is printed when CMDIsReady was already true from an earlier call.
+                // Nothing is printed when CMDIsReady was already true from an earlier call for the
+                // same SteamCMD run.
                 if (CMDIsReady == false)
                 {
                     if (StringPool.FirstInstall == true)
@@ -630,7 +630,7 @@ namespace Advanced_RustServer_Launcher
             {
                 List<string> lines = System.IO.File.ReadAllLines(StringPool.SteamUpdateLOG).ToList();
                 var ff = System.IO.File.ReadAllLines(StringPool.SteamUpdateLOG);
-                string t = ff.ToString();
+                string t = string.Concat(ff).Trim();
                 foreach (string line in lines)
                 {
                     if (t == "" || t == " " || t == "\n")
@@ -722,9 +722,9 @@ namespace Advanced_RustServer_Launcher
         public static void Redirect(ProcessWindowStyle windowStyle, string executable, string Args, bool waitFexit = true)
         {
             string file = null;
-            if (executable.EndsWith("steamcmd.exe")) { file = StringPool.SteamUpdateLOG; } else { file = StringPool.ServerUpdateLOG; }
-            // Truncates or creates the log so the feedback methods never read output from an
-            // earlier run.
+            if (executable.EndsWith("steamcmd.exe")) { file = StringPool.SteamUpdateLOG; CMDIsReady = false; } else { file = StringPool.ServerUpdateLOG; ServerIsReady = false; }
+            // Truncates or creates the log, and clears its ready flag above, so the feedback
+            // methods never read output or completion from an earlier run.
             FileManagement.Write_ToFile(file, "", true); //Creates Empty File
             // Polls every 100 ms until the file is visible, blocking for as long as that takes.
             while (File.Exists(file) == false)
@@ -733,6 +733,9 @@ namespace Advanced_RustServer_Launcher
                 if (File.Exists(file) == true) { break; }
             }
 
+            // Output and error lines arrive on two threads; the lock keeps their appends to the log
+            // one at a time.
+            object logLock = new object();
             DataReceivedEventHandler data = (object sender, DataReceivedEventArgs DRE) =>
             {
                 string Source = "\"Redir_Process\"";
@@ -742,7 +745,7 @@ namespace Advanced_RustServer_Launcher
                 {
                     // Both stdout and stderr lines append here, and DRE.Data is null once a stream
                     // ends.
-                    FileManagement.Write_ToFile(file, DRE.Data, false);
+                    lock (logLock) { FileManagement.Write_ToFile(file, DRE.Data, false); }
                 }
                 catch (Exception ex)
                 {
@@ -766,10 +769,13 @@ namespace Advanced_RustServer_Launcher
                 }
             };
 
-            proc.Start();
-            proc.BeginOutputReadLine();
+            // Handlers are attached before Start and both streams are read, so no line is lost
+            // and a full error pipe cannot stall the process.
             proc.ErrorDataReceived += data;
             proc.OutputDataReceived += data;
+            proc.Start();
+            proc.BeginOutputReadLine();
+            proc.BeginErrorReadLine();
 
             // The handlers run on pool threads. When the caller does not wait, they keep appending
             // while the caller reads the file.

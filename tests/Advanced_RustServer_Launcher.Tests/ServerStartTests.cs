@@ -37,6 +37,20 @@ namespace Advanced_RustServer_Launcher.Tests
         }
 
         [Fact]
+        public void A_second_server_update_in_the_same_session_waits_for_its_own_completion()
+        {
+            Sandbox.Create();
+            SteamHandler.ServerIsReady = true; // set by an earlier update of this session
+            TestSite.Program(RustServerUpdate_Bat, "System.Threading.Thread.Sleep(3000); System.Console.WriteLine(\"Success! App '258550' fully installed.\"); return 0;");
+            using (new ConsoleScript("Do you want to start the server right away?"))
+            {
+                SteamHandler.StartSteamCMD(false);
+                Assert.Throws<ConsoleScript.Stop>(() => SteamHandler.StartFeedback(false, false));
+                Assert.Contains("Success! App '258550' fully installed.", File.ReadAllText(newupdatelog));
+            }
+        }
+
+        [Fact]
         public void The_server_start_starts_the_other_servers_moves_users_cfg_runs_the_bat_and_asks_to_restart()
         {
             string dir = Sandbox.Create();

@@ -13,7 +13,7 @@ namespace Advanced_RustServer_Launcher.Tests
             string dir = Sandbox.Create();
             Directory.Delete(dir, true);
             string steamcmd = TestSite.Program(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".exe"),
-                "System.Console.WriteLine(\"[  0%] Checking for available updates...\"); System.Console.WriteLine(\"[----] Update complete, launching...\"); return 0;");
+                "System.Console.Error.WriteLine(\"an error line\"); System.Console.WriteLine(\"[  0%] Checking for available updates...\"); System.Console.WriteLine(\"[----] Update complete, launching...\"); return 0;");
             using (var site = new TestSite())
             using (var console = new ConsoleScript("Welcome"))
             {
@@ -29,6 +29,7 @@ namespace Advanced_RustServer_Launcher.Tests
                 Assert.Equal("Advanced RustServer Launcher:    Server1", consolename);
                 Assert.Contains("Installing SteamCMD", console.Output);
                 Assert.Contains("[----] Update complete, launching...", File.ReadAllText(NEW_SteamUpdateLOG));
+                Assert.Contains("an error line", File.ReadAllText(NEW_SteamUpdateLOG));
             }
         }
     }
