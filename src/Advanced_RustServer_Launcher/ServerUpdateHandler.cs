@@ -89,14 +89,17 @@ namespace Advanced_RustServer_Launcher
                     {
                         case ConsoleKey.D1:
                         case ConsoleKey.NumPad1:
-                            // Keys other than 1 or 2 fall out of the switch and this method
-                            // returns without installing.
                             Server_Updates(returntomenu: false);
                             return;
 
                         case ConsoleKey.D2:
                         case ConsoleKey.NumPad2:
                             Server_First_Install(FirstServerInstall.SetOxideTrue);
+                            return;
+
+                        // Other keys: wait again
+                        default:
+                            Server_First_Install(Type);
                             return;
                     }
                 }
@@ -162,9 +165,8 @@ namespace Advanced_RustServer_Launcher
                 // The whole updater log is read once per search phrase, so every phrase costs a
                 // full pass over the file.
                 List<string> sequentialRead = File.ReadAllLines(ServerUpdateLOG).ToList();
-                // ToString on a string array yields the type name, never the file text, so the
-                // emptiness check below never matches.
-                string missingfile = File.ReadAllLines(FileToRead).ToString();
+                // The file's lines joined and trimmed, so a log of blank lines counts as empty.
+                string missingfile = string.Concat(File.ReadAllLines(FileToRead)).Trim();
 
                 foreach (string line in sequentialRead)
                 {
@@ -199,13 +201,12 @@ namespace Advanced_RustServer_Launcher
 
             void writeUpdateoutput(bool first_install)
             {
-                // These reads happen before the existence check below, so a missing log throws
-                // here and is caught by the outer handler.
-                string sequentialRead = File.ReadAllText(ServerUpdateLOG ?? "");
-                List<string> sequentialReadLines = File.ReadAllLines(ServerUpdateLOG).ToList(); //this returns a List<>
-
+                // A missing log (already echoed and deleted by an earlier run) is passed over.
                 if (File.Exists(ServerUpdateLOG))
                 {
+                    string sequentialRead = File.ReadAllText(ServerUpdateLOG ?? "");
+                    List<string> sequentialReadLines = File.ReadAllLines(ServerUpdateLOG).ToList(); //this returns a List<>
+
                     Console.Clear();
                     TextColor("Gray");
 
@@ -589,7 +590,7 @@ namespace Advanced_RustServer_Launcher
                         Install_Date_Check();
                     }
                 }
-                catch (Exception)
+                catch (UriFormatException)
                 {
                     Console.Clear();
                     Writeline(newline_x5, "Invallid WebsiteURL", "");
@@ -668,12 +669,10 @@ namespace Advanced_RustServer_Launcher
                 // The updater log is reset before the process starts, so output appended by the
                 // handlers below belongs only to this run.
                 Write_ToFile(ServerUpdateLOG, "", true);
-                process.Start();
-                // Only standard output is read asynchronously here; error lines reach the handler
-                // only if error reading is also begun, and output handlers are attached after
-                // reading has already started, so early lines can be dropped.
-                process.BeginOutputReadLine();
-
+                // Both handlers are attached before the start and both streams are read, so no
+                // line is dropped and a full error pipe cannot stall the updater. The two streams'
+                // lines arrive on two threads, so the lock keeps their appends one at a time.
+                object logLock = new object();
                 process.ErrorDataReceived += delegate (object s, DataReceivedEventArgs DRE)
                 {
                     cmd_DataReceived(datareceived.Error_out, s, DRE);
@@ -682,6 +681,12 @@ namespace Advanced_RustServer_Launcher
                 {
                     cmd_DataReceived(datareceived.Stand_out, s, DRE);
                 };
+                process.Start();
+                process.BeginOutputReadLine();
+                process.BeginErrorReadLine();
+                // Waiting lets the handlers finish the log before the caller reads it; Close then
+                // releases the process handle.
+                if (waitFexit) { process.WaitForExit(); process.Close(); }
                 void cmd_DataReceived(datareceived type, object sender, DataReceivedEventArgs DRE)
                 {
                     string Psource = "\"cmd_DataReceived\"";
@@ -691,7 +696,7 @@ namespace Advanced_RustServer_Launcher
                         // Each received line is appended to the updater log, which
                         // ServerUpdate_Feedback later reads back; Data is null once the stream
                         // closes.
-                        Write_ToFile(ServerUpdateLOG, DRE.Data);
+                        lock (logLock) { Write_ToFile(ServerUpdateLOG, DRE.Data); }
                     }
                     catch (Exception E)
                     {
