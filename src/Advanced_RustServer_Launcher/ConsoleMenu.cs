@@ -366,6 +366,7 @@ namespace Advanced_RustServer_Launcher
                     Thread.Sleep(WaitTime);
                     Console.Clear();
                     Console_Menu(MenuPart.Question);
+                    return;
                 }
                 // Write the menu
                 Writeline(newline_x5, "1) Enable/Disable Multi-Server Support", "");
@@ -1161,9 +1162,9 @@ namespace Advanced_RustServer_Launcher
                 Writeline(newline, "Make sure you type it like the format above, or it will not work.", newline_x5);
                 // get input, type above date and time
                 string nextmapdate = Console.ReadLine();
-                // set nextdate in config
+                // set nextdate in config, in place of the date stored there
                 Settings.Change_ConfigSetting(Serverconfig,
-                        "        NextMapDate: " + "\"\"",
+                        "        NextMapDate: " + '\"' + Settings.Server_CONFIG_Reader("NextMapDate") + '\"',
                         "        NextMapDate: " + '\"' + nextmapdate + '\"');
                 // Short pause before NextMapDate is shown.
                 Thread.Sleep(250);
@@ -1868,6 +1869,7 @@ namespace Advanced_RustServer_Launcher
                         Writeline(newline, "You can find a link to our Discord in the menu.", newline_x5);
                         Thread.Sleep(WaitTime);
                         Server_Wipe_Menu(MenuPart.Question);
+                        return;
                     }
                     // clear below lines and write info
                     Console.Clear();
@@ -1908,6 +1910,7 @@ namespace Advanced_RustServer_Launcher
                         Writeline(newline, "You can find a link to our Discord in the menu.", newline_x5);
                         Thread.Sleep(WaitTime);
                         Server_Wipe_Menu(MenuPart.Question);
+                        return;
                     }
                     // clear below lines and write info
                     Console.Clear();
@@ -1959,6 +1962,7 @@ namespace Advanced_RustServer_Launcher
                         Writeline(newline, "You can find a link to our Discord in the menu.", newline_x5);
                         Thread.Sleep(WaitTime);
                         Server_Wipe_Menu(MenuPart.Question);
+                        return;
                     }
                     // Write info and clear console
                     Console.Clear();
@@ -1978,25 +1982,25 @@ namespace Advanced_RustServer_Launcher
                             // Move all Directories out to backup location
                             foreach (string dir in Oxide_di)
                             {
-                                // Contains tests the full path, so the names are matched anywhere
-                                // in the path and not only in the last folder name.
-                                if (dir.Contains("config"))
+                                // Only the last folder name is matched, so a word elsewhere in the
+                                // install path moves nothing.
+                                if (dir.EndsWith("config"))
                                 {
                                     Directory.Move(dir, Oxide_Destin + @"\config");
                                 }
-                                if (dir.Contains("data"))
+                                if (dir.EndsWith("data"))
                                 {
                                     Directory.Move(dir, Oxide_Destin + @"\data");
                                 }
-                                if (dir.Contains("lang"))
+                                if (dir.EndsWith("lang"))
                                 {
                                     Directory.Move(dir, Oxide_Destin + @"\lang");
                                 }
-                                if (dir.Contains("logs"))
+                                if (dir.EndsWith("logs"))
                                 {
                                     Directory.Move(dir, Oxide_Destin + @"\logs");
                                 }
-                                if (dir.Contains("plugins"))
+                                if (dir.EndsWith("plugins"))
                                 {
                                     Directory.Move(dir, Oxide_Destin + @"\plugins");
                                 }
@@ -2034,6 +2038,7 @@ namespace Advanced_RustServer_Launcher
                         Writeline(newline, "You can find a link to our Discord in the menu.", newline_x5);
                         Thread.Sleep(WaitTime);
                         Server_Wipe_Menu(MenuPart.Question);
+                        return;
                     }
                     //--------------------------------------------------------------------------------------------------------Playerdata
                     // if playerdata dir excists proceed to wipe
@@ -2092,14 +2097,15 @@ namespace Advanced_RustServer_Launcher
                     //--------------------------------------------------------------------------------------------------------Oxide
 
                     // check if method is called through menu or not
-                    // if so, go back to wipemenu
+                    // if so, go back to wipemenu: the menu's full wipe leaves Oxide alone
                     if (MenuCall == true)
                     {
                         Server_Wipe_Menu(MenuPart.Question);
+                        return;
                     }
 
-                    // The Oxide step runs after the maps step; nothing moves when Oxide_Source is
-                    // missing.
+                    // The Oxide step runs after the maps step, for a call from outside the menu;
+                    // nothing moves when Oxide_Source is missing.
                     if (Directory.Exists(Oxide_Source))
                     {
                         // Wiping Oxide
@@ -2109,23 +2115,23 @@ namespace Advanced_RustServer_Launcher
                         // Move all Directories out to backup location
                         foreach (string dir in Oxide_di)
                         {
-                            if (dir.Contains("config"))
+                            if (dir.EndsWith("config"))
                             {
                                 Directory.Move(dir, Oxide_Destin + @"\config");
                             }
-                            if (dir.Contains("data"))
+                            if (dir.EndsWith("data"))
                             {
                                 Directory.Move(dir, Oxide_Destin + @"\data");
                             }
-                            if (dir.Contains("lang"))
+                            if (dir.EndsWith("lang"))
                             {
                                 Directory.Move(dir, Oxide_Destin + @"\lang");
                             }
-                            if (dir.Contains("logs"))
+                            if (dir.EndsWith("logs"))
                             {
                                 Directory.Move(dir, Oxide_Destin + @"\logs");
                             }
-                            if (dir.Contains("plugins"))
+                            if (dir.EndsWith("plugins"))
                             {
                                 Directory.Move(dir, Oxide_Destin + @"\plugins");
                             }

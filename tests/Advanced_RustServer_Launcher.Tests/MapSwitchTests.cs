@@ -36,15 +36,16 @@ namespace Advanced_RustServer_Launcher.Tests
         }
 
         [Fact]
-        public void The_date_typed_in_the_wipe_menu_is_stored_and_shown()
+        public void The_date_typed_in_the_wipe_menu_is_stored_and_shown_and_can_be_set_again()
         {
             Sandbox.Create();
-            string date = new DateTime(2030, 1, 2, 3, 4, 5).ToString();
-            using (var console = new ConsoleScript(date, "91y", date))
+            string date = new DateTime(2030, 1, 2, 3, 4, 5).ToString(), later = new DateTime(2031, 6, 7, 8, 9, 10).ToString();
+            using (var console = new ConsoleScript(later, "91y1y", date, later))
             {
                 Assert.Throws<ConsoleScript.Stop>(() => ConsoleMenu.Console_Menu(ConsoleMenu.MenuPart.Question));
-                Assert.Equal(date, Settings.Server_CONFIG_Reader("NextMapDate"));
+                Assert.Equal(later, Settings.Server_CONFIG_Reader("NextMapDate"));
                 Assert.Contains(date, console.Output.Substring(console.Output.IndexOf("Next Map Execution Date Set To:")));
+                Assert.Contains(later, console.Output.Substring(console.Output.LastIndexOf("Next Map Execution Date Set To:")));
             }
         }
 
