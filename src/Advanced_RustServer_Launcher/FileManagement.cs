@@ -37,7 +37,7 @@ namespace Advanced_RustServer_Launcher
                 // Check if CCD is disabled
                 if (!CCDEnabled)
                 {
-                    ProcessDisabled(CCDEnabled, nameof(StringPool.Processes.AppUpdateProcess), Close);
+                    ProcessDisabled(!CCDEnabled, nameof(StringPool.Processes.AppUpdateProcess), Close);
                 }
                 else
                 {
@@ -111,7 +111,8 @@ namespace Advanced_RustServer_Launcher
 
                         foreach (FileInfo fi in diSource.GetFiles(clearsubdir))
                         {
-                            if (fi.Name.Contains(clearsubdir))
+                            // the pattern's text without its wildcard, so *.log deletes a.log
+                            if (fi.Name.Contains(clearsubdir.Replace("*", "")))
                             {
                                 DeleteFile(fi.FullName);
                             }
@@ -128,7 +129,7 @@ namespace Advanced_RustServer_Launcher
 
                 string uniqueUrl = $"{downloadUrl}?random={StringPool.random.Next()}"; // Force download from URL ingoring cache
 
-                WebClient webClient = new WebClient();
+                using (WebClient webClient = new WebClient())
                 {               // Download File from URL
                     try
                     {
@@ -225,6 +226,8 @@ namespace Advanced_RustServer_Launcher
                             Directory.CreateDirectory(Path.GetDirectoryName(completeFileName));
                             continue;
                         }
+                        // An archive may list a file without an entry for its folder.
+                        Directory.CreateDirectory(Path.GetDirectoryName(completeFileName));
                         file.ExtractToFile(completeFileName, true);
                     }
                 }

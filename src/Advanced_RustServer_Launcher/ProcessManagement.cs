@@ -20,7 +20,7 @@ namespace Advanced_RustServer_Launcher
                 // Internal Methods
                 void InvalidInstallLocation()
                 {
-                    string Exit_reason = "\\nPrograms are know to behave weird when installed in \"\\Desktop\".\\nPlease Install the Server Tool somewhere else.";
+                    string Exit_reason = "\nPrograms are know to behave weird when installed in \"\\Desktop\".\nPlease Install the Server Tool somewhere else.";
                     if (StringPool.MAIN_APP_DIR.Contains("\\Desktop"))
                     {
                         MessageBox.Show(Exit_reason, "Invalid Instal Location Detected!", MessageBoxButtons.OK);
@@ -31,7 +31,7 @@ namespace Advanced_RustServer_Launcher
                 // Check if CCD is disabled
                 if (!CCDEnabled)
                 {
-                    ProcessDisabled(CCDEnabled, nameof(StringPool.Processes.AppUpdateProcess), Close);
+                    ProcessDisabled(!CCDEnabled, nameof(StringPool.Processes.AppUpdateProcess), Close);
                 }
                 else
                 {
@@ -90,13 +90,13 @@ namespace Advanced_RustServer_Launcher
                     return new Uri(InputURL).IsFile; // is a file
 
                 // check the url for errors
-                if (InputURL.StartsWith("www.") || !InputURL.StartsWith("http://") || !InputURL.StartsWith("https://"))
+                if (InputURL.StartsWith("www.") || !(InputURL.StartsWith("http://") || InputURL.StartsWith("https://")))
                 {
-                    // check for this
+                    // no scheme: check it as http
                     InputURL = "http://" + InputURL;
                     return checkURL(InputURL);
                 }
-                return false; // is not a url
+                return checkURL(InputURL); // has its own http or https scheme
             }
 
             public static void ServerCfg_Reload(string part)

@@ -23,8 +23,7 @@ namespace Advanced_RustServer_Launcher.Tests
         [Fact]
         public void First_install_waits_for_the_server_install_then_patches_Oxide_and_writes_the_install_date()
         {
-            Sandbox.Create();
-            Directory.CreateDirectory(MANAGED_DIR);
+            Sandbox.Create(); // no RustDedicated_Data\Managed yet: the Oxide archive lists its file without that folder
             File.WriteAllText(ServerUpdateLOG, "Success! App '258550' fully installed.\r\n");
             using (Site())
             using (var console = new ConsoleScript("Your New Rust Server Is Ready To Go!", "n2n"))

@@ -219,6 +219,16 @@ namespace Advanced_RustServer_Launcher.Tests
         }
 
         [Fact]
+        public void Cleaning_a_folder_by_a_file_pattern_deletes_only_the_matching_files()
+        {
+            string dir = Sandbox.Create();
+            File.WriteAllText(Path.Combine(dir, "server.log"), "");
+            File.WriteAllText(Path.Combine(dir, "keep.txt"), "");
+            Management.FileManagement.Clean_Dir_Module(dir, "*.log");
+            Assert.Equal(new[] { "keep.txt" }, Directory.GetFiles(dir).Select(Path.GetFileName));
+        }
+
+        [Fact]
         public void Re_install_backs_up_removes_the_server_and_starts_the_install_again()
         {
             Installed();
