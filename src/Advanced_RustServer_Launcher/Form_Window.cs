@@ -45,8 +45,9 @@ namespace Advanced_RustServer_Launcher
                 if (this.WindowState == FormWindowState.Normal && (int)m.Result == 0x0001)
                 {
                     // LParam packs the screen point as x in the low word and y in the high word,
-                    // which the Point(int) constructor unpacks.
-                    Point pos = new Point(m.LParam.ToInt32());
+                    // which the Point(int) constructor unpacks. Only the low 32 bits are taken, as
+                    // a 64-bit LParam of a negative y does not fit an int.
+                    Point pos = new Point(unchecked((int)m.LParam.ToInt64()));
                     pos = PointToClient(pos);
                     if (pos.Y <= 10)
                     {
@@ -184,7 +185,7 @@ namespace Advanced_RustServer_Launcher
         {
             if(e.Button == MouseButtons.Left && e.Clicks >= 2)
             {
-                this.btnMaximize_Click(sender, e);
+                // The second click of a double click starts no drag; MouseDoubleClick maximizes.
             }
             else if (e.Button == MouseButtons.Left)
             {
@@ -219,17 +220,19 @@ namespace Advanced_RustServer_Launcher
                 // shrinks the window by the frame size.
                 formSize = this.ClientSize;
                 this.WindowState = FormWindowState.Maximized;
+                LastWindowState = FormWindowState.Maximized;
             }
             else
             {
                 this.WindowState = FormWindowState.Normal;
+                LastWindowState = FormWindowState.Normal;
                 this.Size = formSize;
             }
         }
 
         private void btnClose_Click(object sender, MouseEventArgs e)
         {
-            Application.Exit();
+            if (e.Button == MouseButtons.Left) { Application.Exit(); }
         }
 
         private void FormWindow_FormClosing(object sender, FormClosingEventArgs e)
