@@ -41,9 +41,8 @@ namespace Advanced_RustServer_Launcher
         // Check all Main Dirs
         public static void CheckDirectories(bool CCDEnabled = true, bool Close = true) // Checks and Creates Local server directories if one doesn't exist
         {
-            // When disabled, ProcessDisabled is called with false, so its body never runs and the
-            // method goes on to the skip animation below instead of exiting.
-            if (!CCDEnabled) { ProcessDisabled(CCDEnabled, "AppUpdateProcess", Close); }
+            // When disabled, ProcessDisabled shows the notice and closes when Close is set.
+            if (!CCDEnabled) { ProcessDisabled(!CCDEnabled, "AppUpdateProcess", Close); }
             if (CCDEnabled)
             {
                 // Checks and Creates server files io
@@ -92,8 +91,8 @@ namespace Advanced_RustServer_Launcher
             // so it is rejected.
             if (int.TryParse(InputURL, out _)) { return false; }
             if (Uri.TryCreate(InputURL, UriKind.Absolute, out Uri fileUri) && fileUri.IsFile) { return fileUri.IsFile; }
-            if (InputURL.StartsWith("www.") || !InputURL.StartsWith("http://") || !InputURL.StartsWith("https://")) { InputURL = "http://" + InputURL; return checkURL(InputURL); }
-            return false;
+            if (InputURL.StartsWith("www.") || !(InputURL.StartsWith("http://") || InputURL.StartsWith("https://"))) { InputURL = "http://" + InputURL; return checkURL(InputURL); }
+            return checkURL(InputURL);
         }
 
         #endregion URLChecker
@@ -577,10 +576,9 @@ namespace Advanced_RustServer_Launcher
                     DirectoryInfo oDir = new DirectoryInfo(SourceDir);
                     foreach (FileInfo file in oDir.GetFiles(FType))
                     {
-                        // After GetFiles has matched the pattern, this Contains test is true only
-                        // when the file name holds the pattern text itself. A wildcard such as
-                        // "*.exe" therefore deletes nothing here.
-                        if (file.Name.Contains(FType))
+                        // After GetFiles has matched the pattern, the name is tested against the
+                        // pattern text without its wildcard, so "*.exe" deletes a.exe.
+                        if (file.Name.Contains(FType.Replace("*", "")))
                         {
                             DeleteFile(file.FullName);
                         }
@@ -667,6 +665,7 @@ namespace Advanced_RustServer_Launcher
                     ProcessManagement.ExitApplication();
                 }
             }
+            finally { client.Dispose(); }
         }
 
         #endregion DownloadFile
@@ -709,7 +708,9 @@ namespace Advanced_RustServer_Launcher
                             }
                             else
                             {
-                                // Overwrites
+                                // Overwrites, in a folder made first, as an archive may list a
+                                // file without an entry for its folder.
+                                Directory.CreateDirectory(Path.GetDirectoryName(destinationPath));
                                 file.ExtractToFile(destinationPath, true);
                             }
                         }
