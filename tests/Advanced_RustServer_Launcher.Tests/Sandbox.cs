@@ -27,7 +27,6 @@ namespace Advanced_RustServer_Launcher.Tests
             StringPool.stringReset();
             StringPool.FirstInstall = false;
             SteamHandler.CMDIsReady = SteamHandler.ServerIsReady = false;
-            SteamHandler.file = StringPool.SteamUpdateLOG;
             Program.WaitTime = 1;
             Program.menutime = 1;
             return dir;
