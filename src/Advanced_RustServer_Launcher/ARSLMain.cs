@@ -13,7 +13,7 @@ namespace Advanced_RustServer_Launcher
         {
             void exeCompare()
             {
-                string ExeDir = StringPool.ARSL_EXE_FILE_Dir ?? "";
+                string ExeDir = StringPool.ARSL_EXE_FILE_Dir;
                 string tempLoc = StringPool.TEMP_DIR + StringPool.ARSL_EXE_FILE_NAME;
 
                 if (File.Exists(tempLoc))
@@ -21,7 +21,7 @@ namespace Advanced_RustServer_Launcher
                     _ = Management.FileManagement.DeleteFile(tempLoc);
                 }
 
-                Management.FileManagement.DownloadFile(StringPool.GITHUB_EXE_URL, tempLoc ?? "", StringPool.ARSL_EXE_FILE_NAME);
+                Management.FileManagement.DownloadFile(StringPool.GITHUB_EXE_URL, tempLoc, StringPool.ARSL_EXE_FILE_NAME);
 
                 var versionCurrent = new Version(FileVersionInfo.GetVersionInfo(ExeDir).FileVersion);
                 var versionNew = new Version(FileVersionInfo.GetVersionInfo(tempLoc).FileVersion);
@@ -290,7 +290,7 @@ namespace Advanced_RustServer_Launcher
             {
                 StringPool.FinalBatLoc = StringPool.NextBatLoc;
                 Console.Clear();
-                Management.ProcessManagement.Writeline(StringPool.newline_x5 ?? "", "Welcome To The Start Example Creator!", StringPool.newline_x5 ?? "");
+                Management.ProcessManagement.Writeline(StringPool.newline_x5, "Welcome To The Start Example Creator!", StringPool.newline_x5);
                 Thread.Sleep(Program.WaitTime);
                 Console.Clear();
                 StartExampleCreator.HostType();
@@ -300,7 +300,7 @@ namespace Advanced_RustServer_Launcher
             {
                 StringPool.FinalBatLoc = StringPool.MainBatLoc;
                 Console.Clear();
-                Management.ProcessManagement.Writeline(StringPool.newline_x5 ?? "", "Welcome To The Start Example Creator!", StringPool.newline_x5 ?? "");
+                Management.ProcessManagement.Writeline(StringPool.newline_x5, "Welcome To The Start Example Creator!", StringPool.newline_x5);
                 Thread.Sleep(Program.WaitTime);
                 Console.Clear();
                 StartExampleCreator.HostType();
@@ -381,32 +381,32 @@ namespace Advanced_RustServer_Launcher
             {
                 int delayshort = 750;
                 Console.Clear();
-                Management.ProcessManagement.Writeline(StringPool.newline_x5 ?? "", "RustEdit.dll Update Patcher (Early Batch Version): Morwen", "");
-                Management.ProcessManagement.Writeline(StringPool.newline ?? "", "(Extraction, Patching)", "");
+                Management.ProcessManagement.Writeline(StringPool.newline_x5, "RustEdit.dll Update Patcher (Early Batch Version): Morwen", "");
+                Management.ProcessManagement.Writeline(StringPool.newline, "(Extraction, Patching)", "");
                 Thread.Sleep(delayshort);
-                Management.ProcessManagement.Writeline(StringPool.newline_x2 ?? "", "Oxide Update Patcher (Early Batch Version): Morwen", "");
-                Management.ProcessManagement.Writeline(StringPool.newline ?? "", "(Extraction, Patching)", "");
+                Management.ProcessManagement.Writeline(StringPool.newline_x2, "Oxide Update Patcher (Early Batch Version): Morwen", "");
+                Management.ProcessManagement.Writeline(StringPool.newline, "(Extraction, Patching)", "");
                 Thread.Sleep(delayshort);
-                Management.ProcessManagement.Writeline(StringPool.newline_x2 ?? "", "Server Wipe Menu + Functionality: ValreTix", "");
+                Management.ProcessManagement.Writeline(StringPool.newline_x2, "Server Wipe Menu + Functionality: ValreTix", "");
                 Thread.Sleep(delayshort);
-                Management.ProcessManagement.Writeline(StringPool.newline_x2 ?? "", "Client Map Wipe Menu + Functionality: ValreTix", "");
-                Management.ProcessManagement.Writeline(StringPool.newline ?? "", "(Only on local hosted servers)", "");
+                Management.ProcessManagement.Writeline(StringPool.newline_x2, "Client Map Wipe Menu + Functionality: ValreTix", "");
+                Management.ProcessManagement.Writeline(StringPool.newline, "(Only on local hosted servers)", "");
                 Thread.Sleep(delayshort);
-                Management.ProcessManagement.Writeline(StringPool.newline_x2 ?? "", "Automated Pre-Set Map Switch: ValreTix", "");
+                Management.ProcessManagement.Writeline(StringPool.newline_x2, "Automated Pre-Set Map Switch: ValreTix", "");
                 Thread.Sleep(delayshort);
-                Management.ProcessManagement.Writeline(StringPool.newline_x2 ?? "", "Complete Re-Install Functionality: ValreTix", "");
+                Management.ProcessManagement.Writeline(StringPool.newline_x2, "Complete Re-Install Functionality: ValreTix", "");
                 Thread.Sleep(delayshort);
-                Management.ProcessManagement.Writeline(StringPool.newline_x2 ?? "", "Vanilla / Modded Option + Functionality: ValreTix", "");
+                Management.ProcessManagement.Writeline(StringPool.newline_x2, "Vanilla / Modded Option + Functionality: ValreTix", "");
                 Thread.Sleep(delayshort);
-                Management.ProcessManagement.Writeline(StringPool.newline_x2 ?? "", "Advanced Server Starter Main System: ValreTix", "");
+                Management.ProcessManagement.Writeline(StringPool.newline_x2, "Advanced Server Starter Main System: ValreTix", "");
                 Thread.Sleep(delayshort);
                 Console.Clear();
-                Management.ProcessManagement.Writeline(StringPool.newline_x5 ?? "", "Advanced RustServer Launcher", "");
-                Management.ProcessManagement.Writeline(StringPool.newline ?? "", "The Ultimatimate Must-Have For Rust Server Owners!", StringPool.newline_x3 ?? "");
+                Management.ProcessManagement.Writeline(StringPool.newline_x5, "Advanced RustServer Launcher", "");
+                Management.ProcessManagement.Writeline(StringPool.newline, "The Ultimatimate Must-Have For Rust Server Owners!", StringPool.newline_x3);
                 Thread.Sleep(Program.WaitTime);
-                Management.ProcessManagement.Writeline(StringPool.newline_x3 ?? "", "Made by potato", "");
+                Management.ProcessManagement.Writeline(StringPool.newline_x3, "Made by potato", "");
                 Thread.Sleep(Program.WaitTime);
-                Management.ProcessManagement.Writeline(StringPool.newline ?? "", "For potato", StringPool.newline_x5 ?? "");
+                Management.ProcessManagement.Writeline(StringPool.newline, "For potato", StringPool.newline_x5);
                 Thread.Sleep(Program.WaitTime);
                 SteamHandler.StartRustServer();
             }
@@ -415,8 +415,8 @@ namespace Advanced_RustServer_Launcher
                 if (Type == StringPool.EndTitle.FirstEndTitle)
                 {
                     Console.Clear();
-                    Management.ProcessManagement.Writeline(StringPool.newline_x5 ?? "", "Do you want to start the server right away?", "");
-                    Management.ProcessManagement.Writeline(StringPool.newline ?? "", "( Y / N )", StringPool.newline_x5 ?? "");
+                    Management.ProcessManagement.Writeline(StringPool.newline_x5, "Do you want to start the server right away?", "");
+                    Management.ProcessManagement.Writeline(StringPool.newline, "( Y / N )", StringPool.newline_x5);
 
                     if (Y_N_Menu(ConsoleMenu.YN_Menu.AutoCancel_NO, 7))
                     {
@@ -430,35 +430,35 @@ namespace Advanced_RustServer_Launcher
                     else
                     {
                         Console.Clear();
-                        Management.ProcessManagement.Writeline(StringPool.newline_x5 ?? "", "Your New Rust Server Is Ready To Go!", "");
+                        Management.ProcessManagement.Writeline(StringPool.newline_x5, "Your New Rust Server Is Ready To Go!", "");
                         Thread.Sleep(Program.WaitTime);
-                        Management.ProcessManagement.Writeline(StringPool.newline_x2 ?? "", "I Will Shut Down So You Can Adjust Your Personal Info.", "");
+                        Management.ProcessManagement.Writeline(StringPool.newline_x2, "I Will Shut Down So You Can Adjust Your Personal Info.", "");
                         Thread.Sleep(Program.WaitTime);
-                        Management.ProcessManagement.Writeline(StringPool.newline ?? "", "Check The Manual If You Dont Know What To Do Next!", "");
-                        Thread.Sleep(Program.WaitTime);
-                        Console.Clear();
-                        Thread.Sleep(Program.WaitTime);
-                        Management.ProcessManagement.Writeline(StringPool.newline_x5 ?? "", "Your New Rust Server Is Ready To Go!", "");
-                        Management.ProcessManagement.Writeline(StringPool.newline_x2 ?? "", "I Will Shut Down So You Can Adjust Your Personal Info.", "");
-                        Management.ProcessManagement.Writeline(StringPool.newline ?? "", "Check The Manual If You Dont Know What To Do Next!", "");
+                        Management.ProcessManagement.Writeline(StringPool.newline, "Check The Manual If You Dont Know What To Do Next!", "");
                         Thread.Sleep(Program.WaitTime);
                         Console.Clear();
                         Thread.Sleep(Program.WaitTime);
-                        Management.ProcessManagement.Writeline(StringPool.newline_x5 ?? "", "Your New Rust Server Is Ready To Go!", "");
-                        Management.ProcessManagement.Writeline(StringPool.newline_x2 ?? "", "I Will Shut Down So You Can Adjust Your Personal Info.", "");
-                        Management.ProcessManagement.Writeline(StringPool.newline ?? "", "Check The Manual If You Dont Know What To Do Next!", "");
+                        Management.ProcessManagement.Writeline(StringPool.newline_x5, "Your New Rust Server Is Ready To Go!", "");
+                        Management.ProcessManagement.Writeline(StringPool.newline_x2, "I Will Shut Down So You Can Adjust Your Personal Info.", "");
+                        Management.ProcessManagement.Writeline(StringPool.newline, "Check The Manual If You Dont Know What To Do Next!", "");
                         Thread.Sleep(Program.WaitTime);
                         Console.Clear();
                         Thread.Sleep(Program.WaitTime);
-                        Management.ProcessManagement.Writeline(StringPool.newline_x5 ?? "", "Your New Rust Server Is Ready To Go!", "");
-                        Management.ProcessManagement.Writeline(StringPool.newline_x2 ?? "", "I Will Shut Down So You Can Adjust Your Personal Info.", "");
-                        Management.ProcessManagement.Writeline(StringPool.newline ?? "", "Check The Manual If You Dont Know What To Do Next!", "");
+                        Management.ProcessManagement.Writeline(StringPool.newline_x5, "Your New Rust Server Is Ready To Go!", "");
+                        Management.ProcessManagement.Writeline(StringPool.newline_x2, "I Will Shut Down So You Can Adjust Your Personal Info.", "");
+                        Management.ProcessManagement.Writeline(StringPool.newline, "Check The Manual If You Dont Know What To Do Next!", "");
                         Thread.Sleep(Program.WaitTime);
                         Console.Clear();
                         Thread.Sleep(Program.WaitTime);
-                        Management.ProcessManagement.Writeline(StringPool.newline_x5 ?? "", "Your New Rust Server Is Ready To Go!", "");
-                        Management.ProcessManagement.Writeline(StringPool.newline_x2 ?? "", "I Will Shut Down So You Can Adjust Your Personal Info.", "");
-                        Management.ProcessManagement.Writeline(StringPool.newline ?? "", "Check The Manual If You Dont Know What To Do Next!", "");
+                        Management.ProcessManagement.Writeline(StringPool.newline_x5, "Your New Rust Server Is Ready To Go!", "");
+                        Management.ProcessManagement.Writeline(StringPool.newline_x2, "I Will Shut Down So You Can Adjust Your Personal Info.", "");
+                        Management.ProcessManagement.Writeline(StringPool.newline, "Check The Manual If You Dont Know What To Do Next!", "");
+                        Thread.Sleep(Program.WaitTime);
+                        Console.Clear();
+                        Thread.Sleep(Program.WaitTime);
+                        Management.ProcessManagement.Writeline(StringPool.newline_x5, "Your New Rust Server Is Ready To Go!", "");
+                        Management.ProcessManagement.Writeline(StringPool.newline_x2, "I Will Shut Down So You Can Adjust Your Personal Info.", "");
+                        Management.ProcessManagement.Writeline(StringPool.newline, "Check The Manual If You Dont Know What To Do Next!", "");
                         Thread.Sleep(Program.WaitTime);
                         Console.Clear();
 

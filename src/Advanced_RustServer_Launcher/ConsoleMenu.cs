@@ -2012,8 +2012,8 @@ namespace Advanced_RustServer_Launcher
                             // Errors here are shown with both paths and the method goes on after a
                             // key press instead of exiting.
                             Console.Write($"{oof_2}");
-                            Console.WriteLine(Oxide_Source ?? "");
-                            Console.WriteLine(Oxide_Destin ?? "");
+                            Console.WriteLine(Oxide_Source);
+                            Console.WriteLine(Oxide_Destin);
                             Console.ReadKey();
                         }
                     }

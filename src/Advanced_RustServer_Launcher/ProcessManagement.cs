@@ -363,7 +363,7 @@ namespace Advanced_RustServer_Launcher
                     Writeline(StringPool.newline, $"And Disable this if enabled.", StringPool.newline_x3);
                 }
 
-                CMD.WriteLine($"{exception}", (object)(CMD.CursorVisible = false));
+                CMD.WriteLine(exception, (object)(CMD.CursorVisible = false));
                 Writeline(StringPool.newline_x2, $"Press a key to exit.", StringPool.newline_x3);
                 CMD.ReadKey();
                 ExitApplication();

@@ -184,15 +184,15 @@ namespace Advanced_RustServer_Launcher
                     {
                         if (toconsole)
                         {
-                            Console.WriteLine($"{line ?? ""}");
+                            Console.WriteLine(line);
                             // The console copy and the new update log copy are written together so
                             // the saved log mirrors what the operator saw.
-                            Write_ToFile(newupdatelog, $"{line ?? ""}");
+                            Write_ToFile(newupdatelog, line);
                             Thread.Sleep(400);
                         }
                         else
                         {
-                            Write_ToFile(newupdatelog, $"{line ?? ""}");
+                            Write_ToFile(newupdatelog, line);
                             Thread.Sleep(400);
                         }
                     }
@@ -204,7 +204,7 @@ namespace Advanced_RustServer_Launcher
                 // A missing log (already echoed and deleted by an earlier run) is passed over.
                 if (File.Exists(ServerUpdateLOG))
                 {
-                    string sequentialRead = File.ReadAllText(ServerUpdateLOG ?? "");
+                    string sequentialRead = File.ReadAllText(ServerUpdateLOG);
                     List<string> sequentialReadLines = File.ReadAllLines(ServerUpdateLOG).ToList(); //this returns a List<>
 
                     Console.Clear();
@@ -213,10 +213,10 @@ namespace Advanced_RustServer_Launcher
                     // The path is built from the updater directory so the match only succeeds for
                     // this install's log location.
                     string line_to_compare = $"Redirecting stderr to '{STEAM_CMD_DIR}logs\\stderr.txt'";
-                    if (File.ReadAllText(ServerUpdateLOG ?? "").Contains(line_to_compare))
+                    if (File.ReadAllText(ServerUpdateLOG).Contains(line_to_compare))
                     {
                         Console.WriteLine(line_to_compare);
-                        Write_ToFile(newupdatelog, $"{line_to_compare}");
+                        Write_ToFile(newupdatelog, line_to_compare);
                     }
 
                     TextColor("Yellow");
@@ -235,19 +235,19 @@ namespace Advanced_RustServer_Launcher
 
                     if (!File.Exists(SERVERDIR + "UnityPlayer.dll"))
                     {
-                        if (File.ReadAllText(ServerUpdateLOG ?? "").Contains(line_to_compare))
+                        if (File.ReadAllText(ServerUpdateLOG).Contains(line_to_compare))
                         {
                             Console.WriteLine(line_to_compare);
-                            Write_ToFile(newupdatelog, $"{line_to_compare}");
+                            Write_ToFile(newupdatelog, line_to_compare);
                         }
                     }
 
-                    if (File.ReadAllText(ServerUpdateLOG ?? "").Contains("Checking for available updates..."))
+                    if (File.ReadAllText(ServerUpdateLOG).Contains("Checking for available updates..."))
                     {
                         Console.WriteLine("[  0%] Checking for available updates...");
                         Write_ToFile(newupdatelog, "[  0%] Checking for available updates...");
                     }
-                    if (File.ReadAllText(ServerUpdateLOG ?? "").Contains("Verifying installation"))
+                    if (File.ReadAllText(ServerUpdateLOG).Contains("Verifying installation"))
                     {
                         Console.WriteLine("[----] Verifying installation...");
                         Write_ToFile(newupdatelog, "[----] Verifying installation...");
@@ -255,7 +255,7 @@ namespace Advanced_RustServer_Launcher
 
                     comparetest(ServerUpdateLOG, "Steam Console", true);
 
-                    if (File.ReadAllText(ServerUpdateLOG ?? "").Contains("-- type 'quit' to exit --"))
+                    if (File.ReadAllText(ServerUpdateLOG).Contains("-- type 'quit' to exit --"))
                     {
                         // Passing false records the line in the new log without echoing it, since
                         // the animated line below replaces it on screen.
@@ -263,7 +263,7 @@ namespace Advanced_RustServer_Launcher
                     }
 
                     string line_to_search = "Connecting anonymously to Steam Public...OK";
-                    if (File.ReadAllText(ServerUpdateLOG ?? "").Contains(line_to_search))
+                    if (File.ReadAllText(ServerUpdateLOG).Contains(line_to_search))
                     {
                         comparetest(ServerUpdateLOG, line_to_search, false);
                         // The three dots are drawn with 250 ms pauses, so each such status line
@@ -282,7 +282,7 @@ namespace Advanced_RustServer_Launcher
                     }
 
                     string line_to_search_two = "Waiting for client config...OK";
-                    if (File.ReadAllText(ServerUpdateLOG ?? "").Contains(line_to_search_two))
+                    if (File.ReadAllText(ServerUpdateLOG).Contains(line_to_search_two))
                     {
                         comparetest(ServerUpdateLOG, line_to_search_two, false);
                         Console.Write("Waiting for client config");
@@ -299,7 +299,7 @@ namespace Advanced_RustServer_Launcher
                     }
 
                     string line_to_serach_three = "Waiting for user info...OK";
-                    if (File.ReadAllText(ServerUpdateLOG ?? "").Contains(line_to_serach_three))
+                    if (File.ReadAllText(ServerUpdateLOG).Contains(line_to_serach_three))
                     {
                         comparetest(ServerUpdateLOG, line_to_serach_three, false);
                         Console.Write("Waiting for user info");
@@ -339,7 +339,7 @@ namespace Advanced_RustServer_Launcher
                 Thread.Sleep(250);
                 // The waiting animation only runs when the updater has not yet logged success,
                 // giving it time to finish before the log is summarised.
-                if (!File.ReadAllText(ServerUpdateLOG ?? "").Contains("Success! App"))
+                if (!File.ReadAllText(ServerUpdateLOG).Contains("Success! App"))
                 {
                     if (install)
                     {
@@ -544,7 +544,7 @@ namespace Advanced_RustServer_Launcher
                 }
 
                 Console.Clear();
-                Writeline(newline_x5 ?? "", "What Is The New Server Map URL?", newline_x5 ?? "");
+                Writeline(newline_x5, "What Is The New Server Map URL?", newline_x5);
                 string URLnew = Console.ReadLine();
 
                 try
@@ -609,8 +609,8 @@ namespace Advanced_RustServer_Launcher
             if (StartupWipe)
             {
                 Console.Clear();
-                Writeline(newline_x5 ?? "", "Do You Want To Change The MapURL?", "");
-                Writeline(newline ?? "", "( Y / N )", newline_x5 ?? "");
+                Writeline(newline_x5, "Do You Want To Change The MapURL?", "");
+                Writeline(newline, "( Y / N )", newline_x5);
 
                 if (Y_N_Menu())
                 {

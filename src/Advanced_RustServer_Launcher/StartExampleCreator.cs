@@ -75,12 +75,12 @@ namespace Advanced_RustServer_Launcher
             if (type == ConsoleMenu.MenuPart.Question)
             {
                 Console.Clear();
-                Management.ProcessManagement.Writeline($"{StringPool.newline_x5}", "1)  Local Hosted Server");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}", "2)  Rented/Other Server");
+                Management.ProcessManagement.Writeline(StringPool.newline_x5, "1)  Local Hosted Server");
+                Management.ProcessManagement.Writeline(StringPool.newline, "2)  Rented/Other Server");
 
-                Management.ProcessManagement.Writeline($"{StringPool.newline_x5}", "Is This Server Local Hosted?");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}", "(1: Same Machine As your Rust Game-Client)",
-                    $"{StringPool.newline_x5}");
+                Management.ProcessManagement.Writeline(StringPool.newline_x5, "Is This Server Local Hosted?");
+                Management.ProcessManagement.Writeline(StringPool.newline, "(1: Same Machine As your Rust Game-Client)",
+                    StringPool.newline_x5);
                 HostType(ConsoleMenu.MenuPart.Getkey);
             }
 
@@ -118,28 +118,28 @@ namespace Advanced_RustServer_Launcher
                 if (Program.Aux1_Enabled == false)
                 {
                     Console.Clear();
-                    Management.ProcessManagement.Writeline($"{StringPool.newline_x5}", "1)  Main Branch");
-                    Management.ProcessManagement.Writeline($"{StringPool.newline}", "2)  Beta Staging");
+                    Management.ProcessManagement.Writeline(StringPool.newline_x5, "1)  Main Branch");
+                    Management.ProcessManagement.Writeline(StringPool.newline, "2)  Beta Staging");
 
-                    Management.ProcessManagement.Writeline($"{StringPool.newline_x5}",
+                    Management.ProcessManagement.Writeline(StringPool.newline_x5,
                         "What Type Of Server Do You Want To Run?");
-                    Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                    Management.ProcessManagement.Writeline(StringPool.newline,
                         "(Beta is Pre-Release and can only be played with Rust Beta)",
-                        $"{StringPool.newline_x5}");
+                        StringPool.newline_x5);
                     BranchType(ConsoleMenu.MenuPart.Getkey);
                 }
                 else
                 {
                     Console.Clear();
-                    Management.ProcessManagement.Writeline($"{StringPool.newline_x5}", "1)  Main Branch");
-                    Management.ProcessManagement.Writeline($"{StringPool.newline_x2}", "2)  Beta Staging");
-                    Management.ProcessManagement.Writeline($"{StringPool.newline}", "3)  Beta Aux01 (Pre-Staging)");
-                    Management.ProcessManagement.Writeline($"{StringPool.newline}", "4)  Beta Aux02 (Up-and-Coming)");
+                    Management.ProcessManagement.Writeline(StringPool.newline_x5, "1)  Main Branch");
+                    Management.ProcessManagement.Writeline(StringPool.newline_x2, "2)  Beta Staging");
+                    Management.ProcessManagement.Writeline(StringPool.newline, "3)  Beta Aux01 (Pre-Staging)");
+                    Management.ProcessManagement.Writeline(StringPool.newline, "4)  Beta Aux02 (Up-and-Coming)");
 
-                    Management.ProcessManagement.Writeline($"{StringPool.newline_x5}",
+                    Management.ProcessManagement.Writeline(StringPool.newline_x5,
                         "What Type Of Server Do You Want To Run?");
-                    Management.ProcessManagement.Writeline($"{StringPool.newline}",
-                        "(2, 3 & 4 Are Pre-Release and can only be played with Rust Beta)", $"{StringPool.newline_x5}");
+                    Management.ProcessManagement.Writeline(StringPool.newline,
+                        "(2, 3 & 4 Are Pre-Release and can only be played with Rust Beta)", StringPool.newline_x5);
                     BranchType(ConsoleMenu.MenuPart.Getkey);
                 }
             }
@@ -259,11 +259,11 @@ namespace Advanced_RustServer_Launcher
         public static void ServerName()
         {
             Console.Clear();
-            Management.ProcessManagement.Writeline($"{StringPool.newline_x5}", "How Do You Want To Name Your Server?");
-            Management.ProcessManagement.Writeline($"{StringPool.newline}",
+            Management.ProcessManagement.Writeline(StringPool.newline_x5, "How Do You Want To Name Your Server?");
+            Management.ProcessManagement.Writeline(StringPool.newline,
                 "This is the name people will see when clicking your server in the list");
-            Management.ProcessManagement.Writeline($"{StringPool.newline_x5}", "Type your Server Name and Press Enter.",
-                $"{StringPool.newline_x5}");
+            Management.ProcessManagement.Writeline(StringPool.newline_x5, "Type your Server Name and Press Enter.",
+                StringPool.newline_x5);
 
             Management.ProcessManagement.inputlocation(true);
 
@@ -283,10 +283,10 @@ namespace Advanced_RustServer_Launcher
         public static void ServerDescription()
         {
             Console.Clear();
-            Management.ProcessManagement.Writeline($"{StringPool.newline_x5}", "Type Your Server Description Below,");
-            Management.ProcessManagement.Writeline($"{StringPool.newline}", "\\n Will Create a New Line In Client");
-            Management.ProcessManagement.Writeline($"{StringPool.newline}", "Empty (enter) will set Noting",
-                $"{StringPool.newline_x5}");
+            Management.ProcessManagement.Writeline(StringPool.newline_x5, "Type Your Server Description Below,");
+            Management.ProcessManagement.Writeline(StringPool.newline, "\\n Will Create a New Line In Client");
+            Management.ProcessManagement.Writeline(StringPool.newline, "Empty (enter) will set Noting",
+                StringPool.newline_x5);
 
             Management.ProcessManagement.inputlocation(true);
 
@@ -304,12 +304,12 @@ namespace Advanced_RustServer_Launcher
         public static void HeaderURL()
         {
             Console.Clear();
-            Management.ProcessManagement.Writeline($"{StringPool.newline_x5}",
+            Management.ProcessManagement.Writeline(StringPool.newline_x5,
                 "Type Your Server HeaderImage URL Below");
-            Management.ProcessManagement.Writeline($"{StringPool.newline}",
+            Management.ProcessManagement.Writeline(StringPool.newline,
                 "(This is the Picture people see when clicking your server)");
-            Management.ProcessManagement.Writeline($"{StringPool.newline}", "Empty (enter) will set Noting",
-                $"{StringPool.newline_x5}");
+            Management.ProcessManagement.Writeline(StringPool.newline, "Empty (enter) will set Noting",
+                StringPool.newline_x5);
 
             Management.ProcessManagement.inputlocation(true);
 
@@ -340,11 +340,11 @@ namespace Advanced_RustServer_Launcher
         public static void WebsiteURL()
         {
             Console.Clear();
-            Management.ProcessManagement.Writeline($"{StringPool.newline_x5}", "Type Your Server Website URL Below");
-            Management.ProcessManagement.Writeline($"{StringPool.newline}",
+            Management.ProcessManagement.Writeline(StringPool.newline_x5, "Type Your Server Website URL Below");
+            Management.ProcessManagement.Writeline(StringPool.newline,
                 "(This will set the button on your server page)");
-            Management.ProcessManagement.Writeline($"{StringPool.newline}", "Empty (enter) will set Noting",
-                $"{StringPool.newline_x5}");
+            Management.ProcessManagement.Writeline(StringPool.newline, "Empty (enter) will set Noting",
+                StringPool.newline_x5);
 
             Management.ProcessManagement.inputlocation(true);
 
@@ -372,10 +372,10 @@ namespace Advanced_RustServer_Launcher
         public static void MaxPlayers()
         {
             Console.Clear();
-            Management.ProcessManagement.Writeline($"{StringPool.newline_x5}",
+            Management.ProcessManagement.Writeline(StringPool.newline_x5,
                 "What Is The Max PlayerCount Of Your Server?");
-            Management.ProcessManagement.Writeline($"{StringPool.newline}", "0 (Empty) Will Make it Admin Only",
-                $"{StringPool.newline_x5}");
+            Management.ProcessManagement.Writeline(StringPool.newline, "0 (Empty) Will Make it Admin Only",
+                StringPool.newline_x5);
 
             Management.ProcessManagement.inputlocation(true);
 
@@ -448,7 +448,7 @@ namespace Advanced_RustServer_Launcher
             catch (Exception)
             {
                 Console.Clear();
-                Management.ProcessManagement.Writeline($"{StringPool.newline_x5}", "Unable to Receive IP-Adress.");
+                Management.ProcessManagement.Writeline(StringPool.newline_x5, "Unable to Receive IP-Adress.");
                 Thread.Sleep(1500);
                 // The retry runs the rest of the wizard itself.
                 ServerIP();
@@ -461,12 +461,12 @@ namespace Advanced_RustServer_Launcher
         public static void ServerPort()
         {
             Console.Clear();
-            Management.ProcessManagement.Writeline($"{StringPool.newline_x5}",
+            Management.ProcessManagement.Writeline(StringPool.newline_x5,
                 "Would you like to change the default Server Port?");
-            Management.ProcessManagement.Writeline($"{StringPool.newline}",
+            Management.ProcessManagement.Writeline(StringPool.newline,
                 "(In case of multiple servers, every server should use a different port)");
-            Management.ProcessManagement.Writeline($"{StringPool.newline}", "Empty (enter) will set to Default: 28015",
-                $"{StringPool.newline_x5}");
+            Management.ProcessManagement.Writeline(StringPool.newline, "Empty (enter) will set to Default: 28015",
+                StringPool.newline_x5);
 
             Management.ProcessManagement.inputlocation(true);
 
@@ -494,12 +494,12 @@ namespace Advanced_RustServer_Launcher
         public static void QuerryPort()
         {
             Console.Clear();
-            Management.ProcessManagement.Writeline($"{StringPool.newline_x5}",
+            Management.ProcessManagement.Writeline(StringPool.newline_x5,
                 "Would you like to change the default Querry Port?");
-            Management.ProcessManagement.Writeline($"{StringPool.newline}",
+            Management.ProcessManagement.Writeline(StringPool.newline,
                 "(In case of multiple servers, every server should use a different port)");
-            Management.ProcessManagement.Writeline($"{StringPool.newline}", "Empty (enter) will set to Default: 28016",
-                $"{StringPool.newline_x5}");
+            Management.ProcessManagement.Writeline(StringPool.newline, "Empty (enter) will set to Default: 28016",
+                StringPool.newline_x5);
 
             Management.ProcessManagement.inputlocation(true);
 
@@ -526,12 +526,12 @@ namespace Advanced_RustServer_Launcher
         public static void RustPlusPort()
         {
             Console.Clear();
-            Management.ProcessManagement.Writeline($"{StringPool.newline_x5}",
+            Management.ProcessManagement.Writeline(StringPool.newline_x5,
                 "Would you like to change the default Rust+ Port?");
-            Management.ProcessManagement.Writeline($"{StringPool.newline}",
+            Management.ProcessManagement.Writeline(StringPool.newline,
                 "(In case of multiple servers, every server should use a different port)");
-            Management.ProcessManagement.Writeline($"{StringPool.newline}", "Empty (enter) will set to Default: 28017",
-                $"{StringPool.newline_x5}");
+            Management.ProcessManagement.Writeline(StringPool.newline, "Empty (enter) will set to Default: 28017",
+                StringPool.newline_x5);
 
             Management.ProcessManagement.inputlocation(true);
 
@@ -558,12 +558,12 @@ namespace Advanced_RustServer_Launcher
         public static void RconPort()
         {
             Console.Clear();
-            Management.ProcessManagement.Writeline($"{StringPool.newline_x5}",
+            Management.ProcessManagement.Writeline(StringPool.newline_x5,
                 "Would you like to change the default Rcon Port?");
-            Management.ProcessManagement.Writeline($"{StringPool.newline}",
+            Management.ProcessManagement.Writeline(StringPool.newline,
                 "(In case of multiple servers, every server should use a different port)");
-            Management.ProcessManagement.Writeline($"{StringPool.newline}", "Empty (enter) will set to Default: 28018",
-                $"{StringPool.newline_x5}");
+            Management.ProcessManagement.Writeline(StringPool.newline, "Empty (enter) will set to Default: 28018",
+                StringPool.newline_x5);
 
             Management.ProcessManagement.inputlocation(true);
 
@@ -597,11 +597,11 @@ namespace Advanced_RustServer_Launcher
             string randompass = $"My$3rv3rP@s$w0rd{Convert.ToBase64String(secret).Replace('+', '-').Replace('/', '_')}";
 
             Console.Clear();
-            Management.ProcessManagement.Writeline($"{StringPool.newline_x5}",
+            Management.ProcessManagement.Writeline(StringPool.newline_x5,
                 "Do you want to set your personal Remote-Console Password?");
-            Management.ProcessManagement.Writeline($"{StringPool.newline}", "(Will Grant Admin Trough In-Game F1 Console)");
-            Management.ProcessManagement.Writeline($"{StringPool.newline}", $"Empty (enter) will set to Random: {randompass}",
-                $"{StringPool.newline_x5}");
+            Management.ProcessManagement.Writeline(StringPool.newline, "(Will Grant Admin Trough In-Game F1 Console)");
+            Management.ProcessManagement.Writeline(StringPool.newline, $"Empty (enter) will set to Random: {randompass}",
+                StringPool.newline_x5);
 
             Management.ProcessManagement.inputlocation(true);
 
@@ -610,7 +610,7 @@ namespace Advanced_RustServer_Launcher
             // the password.
             if (bat_RconPassword == "" || bat_RconPassword == " ")
             {
-                bat_RconPassword = $"{randompass}";
+                bat_RconPassword = randompass;
                 setadmin();
             }
             else
@@ -632,15 +632,15 @@ namespace Advanced_RustServer_Launcher
                 if (File.Exists(StringPool.BACKUP_DIR_Gen + "users.cfg"))
                 {
                     var AdminList = File.ReadAllLines($@"{StringPool.BACKUP_DIR_Gen}users.cfg").ToList();
-                    Management.ProcessManagement.Writeline($"{StringPool.newline_x4}");
+                    Management.ProcessManagement.Writeline(StringPool.newline_x4);
                     foreach (string t in AdminList)
                     {
-                        Management.ProcessManagement.Writeline($"{StringPool.newline}", $"{t}");
+                        Management.ProcessManagement.Writeline(StringPool.newline, t);
                     }
 
-                    Management.ProcessManagement.Writeline($"{StringPool.newline_x3}",
+                    Management.ProcessManagement.Writeline(StringPool.newline_x3,
                         "Do you want to restore this admin list?");
-                    Management.ProcessManagement.Writeline($"{StringPool.newline}", "The rest is not implemented yet");
+                    Management.ProcessManagement.Writeline(StringPool.newline, "The rest is not implemented yet");
                     // Yes copies the backup into TEMP_DIR, over a users.cfg already there.
                     if (ConsoleMenu.Y_N_Menu(ConsoleMenu.YN_Menu.AutoCancel_NO, 15))
                     {
@@ -664,8 +664,8 @@ namespace Advanced_RustServer_Launcher
             void ownerid()
             {
                 Console.Clear();
-                Management.ProcessManagement.Writeline($"{StringPool.newline_x5}", "What Is Your SteamID (CommunityID)?",
-                    $"{StringPool.newline_x5}");
+                Management.ProcessManagement.Writeline(StringPool.newline_x5, "What Is Your SteamID (CommunityID)?",
+                    StringPool.newline_x5);
 
                 Management.ProcessManagement.inputlocation(true);
 
@@ -674,7 +674,7 @@ namespace Advanced_RustServer_Launcher
                 if ((ulong.TryParse(bat_ownerid, out _)) == false)
                 {
                     Console.Clear();
-                    Management.ProcessManagement.Writeline($"{StringPool.newline_x5}", "Invalid Input.");
+                    Management.ProcessManagement.Writeline(StringPool.newline_x5, "Invalid Input.");
                     ownerid();
                 }
                 else
@@ -686,8 +686,8 @@ namespace Advanced_RustServer_Launcher
             void ownername()
             {
                 Console.Clear();
-                Management.ProcessManagement.Writeline($"{StringPool.newline_x5}", "What Is Your Steam Name?",
-                    $"{StringPool.newline_x5}");
+                Management.ProcessManagement.Writeline(StringPool.newline_x5, "What Is Your Steam Name?",
+                    StringPool.newline_x5);
 
                 Management.ProcessManagement.inputlocation(true);
 
@@ -695,7 +695,7 @@ namespace Advanced_RustServer_Launcher
                 if (bat_ownername.Equals("") || bat_ownername.Equals(" "))
                 {
                     Console.Clear();
-                    Management.ProcessManagement.Writeline($"{StringPool.newline_x5}", "No Input Received.");
+                    Management.ProcessManagement.Writeline(StringPool.newline_x5, "No Input Received.");
                     Thread.Sleep(1000);
                     Console.Clear();
                     ownername();
@@ -706,13 +706,13 @@ namespace Advanced_RustServer_Launcher
                     {
                         //not sure if this is the right move, but if users.cfg is not in the expanded install folder, create the first
                         //input line for the admin list. And than give the after lines if there is more to come.
-                        string PassownerID = "ownerid " + $"{bat_ownerid}" + " \"" + $"{bat_ownername}" + "\" \"" +
+                        string PassownerID = "ownerid " + bat_ownerid + " \"" + bat_ownername + "\" \"" +
                                              "Owner" + "\"";
                         Management.FileManagement.Write_ToFile($"{StringPool.TEMP_DIR}users.cfg", PassownerID + Environment.NewLine);
 
                         UsersMemory(PassownerID);
                         Console.Clear();
-                        Management.ProcessManagement.Writeline($"{StringPool.newline_x5}",
+                        Management.ProcessManagement.Writeline(StringPool.newline_x5,
                             "Successfull created admin file!");
                         Thread.Sleep(1000);
                         Console.Clear();
@@ -720,14 +720,14 @@ namespace Advanced_RustServer_Launcher
                     }
                     else
                     {
-                        string PassownerID = "ownerid " + $"{bat_ownerid}" + " \"" + $"{bat_ownername}" + "\" \"" +
+                        string PassownerID = "ownerid " + bat_ownerid + " \"" + bat_ownername + "\" \"" +
                                              "Owner" + "\"";
                         // The file already exists, so this call passes false, matching the append
                         // writes used elsewhere.
                         Management.FileManagement.Write_ToFile($"{StringPool.TEMP_DIR}users.cfg", PassownerID, false);
                         UsersMemory(PassownerID);
                         Console.Clear();
-                        Management.ProcessManagement.Writeline($"{StringPool.newline_x5}",
+                        Management.ProcessManagement.Writeline(StringPool.newline_x5,
                             "Successfull added your SteamID in the Admin File!");
                         Thread.Sleep(1000);
                         Console.Clear();
@@ -755,9 +755,9 @@ namespace Advanced_RustServer_Launcher
             }
 
             Console.Clear();
-            Management.ProcessManagement.Writeline($"{StringPool.newline_x5}",
+            Management.ProcessManagement.Writeline(StringPool.newline_x5,
                 "Do You Want To set yourself as admin on your server?");
-            Management.ProcessManagement.Writeline($"{StringPool.newline}", "( Y / N )", $"{StringPool.newline_x5}");
+            Management.ProcessManagement.Writeline(StringPool.newline, "( Y / N )", StringPool.newline_x5);
 
             // Defaults to No after 60 seconds. The endless loop only leaves through the chained
             // wizard calls.
@@ -783,22 +783,22 @@ namespace Advanced_RustServer_Launcher
         {
             void SoftCore_Info()
             {
-                Management.ProcessManagement.Writeline($"{StringPool.newline_x5}",
+                Management.ProcessManagement.Writeline(StringPool.newline_x5,
                     "Softcore is a \"lightweight\" version of vanilla Rust gameplay:");
-                Management.ProcessManagement.Writeline($"{StringPool.newline_x2}",
+                Management.ProcessManagement.Writeline(StringPool.newline_x2,
                     "- Max team size is 4 players,  Auth limited to team size (4)");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                Management.ProcessManagement.Writeline(StringPool.newline,
                     "- Players can respawn at Compound/Bandit Camp. (not available if they are marked as hostile)");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                Management.ProcessManagement.Writeline(StringPool.newline,
                     "- Not all loot is lost on death: 50% of inventory and 50% of hotbar items can be reclaimed at safe zone.");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                Management.ProcessManagement.Writeline(StringPool.newline,
                     "- Armor isn't saved. Players have only 2 hours to retrieve it, after that it'll disappear.");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                Management.ProcessManagement.Writeline(StringPool.newline,
                     "- This is an experimental gamemode and is \"subject to change\".",
-                    $"{StringPool.newline_x2}");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                    StringPool.newline_x2);
+                Management.ProcessManagement.Writeline(StringPool.newline,
                     "Are you sure you want to set your server to Softcore?");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}", "( Y / N )");
+                Management.ProcessManagement.Writeline(StringPool.newline, "( Y / N )");
                 if (ConsoleMenu.Y_N_Menu(ConsoleMenu.YN_Menu.AutoCancel_NO, 15))
                 {
                     var keepworking = true;
@@ -815,52 +815,52 @@ namespace Advanced_RustServer_Launcher
 
             void HardCore_Info()
             {
-                Management.ProcessManagement.Writeline($"{StringPool.newline_x5}",
+                Management.ProcessManagement.Writeline(StringPool.newline_x5,
                     "The RUST Hardcore game mode is explicitly designed to increase the difficulty of the overall RUST experience:");
-                Management.ProcessManagement.Writeline($"{StringPool.newline_x2}",
+                Management.ProcessManagement.Writeline(StringPool.newline_x2,
                     "- Disabled Rust+ Companion App and forcing complete anonymity, and map");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                Management.ProcessManagement.Writeline(StringPool.newline,
                     "  information restriction on third-party player resources (encrypted maps)");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                Management.ProcessManagement.Writeline(StringPool.newline,
                     "- Removed the crawling feature from the Wounded system,");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                Management.ProcessManagement.Writeline(StringPool.newline,
                     "  reverting to players downed becoming completely prone and vulnerable.");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                Management.ProcessManagement.Writeline(StringPool.newline,
                     "- Removed the Contact system entirely");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}", "- Removed the Team system entirely");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}", "- Removed the MLRS system entirely");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                Management.ProcessManagement.Writeline(StringPool.newline, "- Removed the Team system entirely");
+                Management.ProcessManagement.Writeline(StringPool.newline, "- Removed the MLRS system entirely");
+                Management.ProcessManagement.Writeline(StringPool.newline,
                     "- Removed the Mission system and removed NPCs");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                Management.ProcessManagement.Writeline(StringPool.newline,
                     "- Removed Drone Marketplaces from Outpost and Bandit Camp monuments");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                Management.ProcessManagement.Writeline(StringPool.newline,
                     "- Adds a limit of 5 sleeping bags or beds per character, per server – players may still give bags to others,");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                Management.ProcessManagement.Writeline(StringPool.newline,
                     "  but 1 bag slot will always be reserved to be placed by a player");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                Management.ProcessManagement.Writeline(StringPool.newline,
                     "- Removed navigational features such as the in-game map and compass");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                Management.ProcessManagement.Writeline(StringPool.newline,
                     "- Removed safe zone status — enter at your own risk.");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                Management.ProcessManagement.Writeline(StringPool.newline,
                     "- Removed safe zone hostility and the indicator icon located in the top right window corner");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                Management.ProcessManagement.Writeline(StringPool.newline,
                     "- Death screens transparency altered");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                Management.ProcessManagement.Writeline(StringPool.newline,
                     "- Redacted seed information from the F1 Info panel");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                Management.ProcessManagement.Writeline(StringPool.newline,
                     "- Disabled console commands: printpos, printrot, printhead, printeyes & printinput");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                Management.ProcessManagement.Writeline(StringPool.newline,
                     "- The Hardcore server tag has been made searchable in the server browser.");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                Management.ProcessManagement.Writeline(StringPool.newline,
                     "- Global chat was replaced with Local chat, visible to players within a 100-meter limit.");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                Management.ProcessManagement.Writeline(StringPool.newline,
                     "- Player blueprints are force wiped every first Thursday of the month.");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                Management.ProcessManagement.Writeline(StringPool.newline,
                     "- The scrap cost to unlock blueprints in the Tech Tree is increased.",
-                    $"{StringPool.newline_x2}");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                    StringPool.newline_x2);
+                Management.ProcessManagement.Writeline(StringPool.newline,
                     "Are you sure you want to set your server to Hardcore?");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}", "( Y / N )");
+                Management.ProcessManagement.Writeline(StringPool.newline, "( Y / N )");
                 if (ConsoleMenu.Y_N_Menu(ConsoleMenu.YN_Menu.AutoCancel_NO, 15))
                 {
                     var keepworking = true;
@@ -906,9 +906,9 @@ namespace Advanced_RustServer_Launcher
             if (modetype == gmode.M1Q)
             {
                 Console.Clear();
-                Management.ProcessManagement.Writeline($"{StringPool.newline_x5}", "1)  Vanilla ");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}", "2)  Softcore");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}", "3)  Hardcore");
+                Management.ProcessManagement.Writeline(StringPool.newline_x5, "1)  Vanilla ");
+                Management.ProcessManagement.Writeline(StringPool.newline, "2)  Softcore");
+                Management.ProcessManagement.Writeline(StringPool.newline, "3)  Hardcore");
                 GameMode(gmode.M1A);
             }
 
@@ -968,7 +968,7 @@ namespace Advanced_RustServer_Launcher
             string printbat_rconpassword = $"    +rcon.password \"{EscapeBatchValue(bat_RconPassword)}\" ^";
 
             Console.Clear();
-            Management.ProcessManagement.Writeline($"{StringPool.newline_x5}", "Printing Startup Bat");
+            Management.ProcessManagement.Writeline(StringPool.newline_x5, "Printing Startup Bat");
 
             // This write without the append flag starts the file fresh. Every following write in
             // this method and in PrintBatch_2 appends to it.
@@ -976,17 +976,17 @@ namespace Advanced_RustServer_Launcher
             Thread.Sleep(ss);
             Console.Write(".");
 
-            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, $@"{printbat_main}", false);
+            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, printbat_main, false);
             Thread.Sleep(ss);
             Console.Write(".");
 
-            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, $@"{printbat_serverhostname}", false);
+            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, printbat_serverhostname, false);
             Thread.Sleep(ss);
             Console.Write(".");
 
             // bat_GameMode can hold several ^-terminated lines, as with softcore, and each one
             // continues the same command.
-            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, $@"{bat_GameMode}", false);
+            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, bat_GameMode, false);
             // Erases the three progress dots so the next group of dots starts at the same spot.
             Management.ProcessManagement.removeletter(3);
             Console.Write("   ");
@@ -995,15 +995,15 @@ namespace Advanced_RustServer_Launcher
             Thread.Sleep(ss);
             Console.Write(".");
 
-            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, $@"{printbat_serverip}", false);
+            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, printbat_serverip, false);
             Thread.Sleep(ss);
             Console.Write(".");
 
-            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, $@"{printbat_publicip}", false);
+            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, printbat_publicip, false);
             Thread.Sleep(ss);
             Console.Write(".");
 
-            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, $@"{printbat_serverport}", false);
+            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, printbat_serverport, false);
             Management.ProcessManagement.removeletter(3);
             Console.Write("   ");
             Management.ProcessManagement.removeletter(3);
@@ -1011,15 +1011,15 @@ namespace Advanced_RustServer_Launcher
             Thread.Sleep(ss);
             Console.Write(".");
 
-            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, $@"{printbat_querryport}", false);
+            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, printbat_querryport, false);
             Thread.Sleep(ss);
             Console.Write(".");
 
-            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, $@"{printbat_rustplusport}", false);
+            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, printbat_rustplusport, false);
             Thread.Sleep(ss);
             Console.Write(".");
 
-            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, $@"{printbat_rconip}", false);
+            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, printbat_rconip, false);
             Management.ProcessManagement.removeletter(3);
             Console.Write("   ");
             Management.ProcessManagement.removeletter(3);
@@ -1027,11 +1027,11 @@ namespace Advanced_RustServer_Launcher
             Thread.Sleep(ss);
             Console.Write(".");
 
-            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, $@"{printbat_rconport}", false);
+            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, printbat_rconport, false);
             Thread.Sleep(ss);
             Console.Write(".");
 
-            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, $@"{printbat_rconpassword}", false);
+            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, printbat_rconpassword, false);
             Thread.Sleep(ss);
             Console.Write(".");
 
@@ -1059,11 +1059,11 @@ namespace Advanced_RustServer_Launcher
                 if (Program.Hapis_Nox)
                 {
                     Console.Clear();
-                    Management.ProcessManagement.Writeline($"{StringPool.newline_x5}",
+                    Management.ProcessManagement.Writeline(StringPool.newline_x5,
                         "Hapis Island is Currently Disabled by Facepunch.");
-                    Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                    Management.ProcessManagement.Writeline(StringPool.newline,
                         "Do you Want to use a Custom map version made by Quillon?");
-                    Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                    Management.ProcessManagement.Writeline(StringPool.newline,
                         "This will set your server to modded/community.");
                     if (ConsoleMenu.Y_N_Menu(ConsoleMenu.YN_Menu.NoAutoCancel, 30))
                     {
@@ -1107,8 +1107,8 @@ namespace Advanced_RustServer_Launcher
             void ModdedInput()
             {
                 Console.Clear();
-                Management.ProcessManagement.Writeline($"{StringPool.newline_x5}", "What Is The Server Map URL?",
-                    $"{StringPool.newline_x5}");
+                Management.ProcessManagement.Writeline(StringPool.newline_x5, "What Is The Server Map URL?",
+                    StringPool.newline_x5);
 
                 var PassMapUrl = Console.ReadLine();
                 try
@@ -1122,7 +1122,7 @@ namespace Advanced_RustServer_Launcher
                                 Management.ProcessManagement.LoadingAnimation(
                                     "You forgot to change the 0 to 1", ".", 333, 3, true, false);
                                 Thread.Sleep(1000);
-                                Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                                Management.ProcessManagement.Writeline(StringPool.newline,
                                     "I will change it for you.");
                                 Thread.Sleep(2000);
                                 Console.Clear();
@@ -1147,9 +1147,9 @@ namespace Advanced_RustServer_Launcher
                     else
                     {
                         Console.Clear();
-                        Management.ProcessManagement.Writeline($"{StringPool.newline_x5}", "Invallid Map Link / Location:");
+                        Management.ProcessManagement.Writeline(StringPool.newline_x5, "Invallid Map Link / Location:");
                         Thread.Sleep(1000);
-                        Management.ProcessManagement.Writeline($"{StringPool.newline}", $"\"{PassMapUrl}\"");
+                        Management.ProcessManagement.Writeline(StringPool.newline, $"\"{PassMapUrl}\"");
                         Thread.Sleep(2000);
                         // The retry runs the rest of the wizard itself.
                         ModdedInput();
@@ -1159,7 +1159,7 @@ namespace Advanced_RustServer_Launcher
                 catch (UriFormatException)
                 {
                     Console.Clear();
-                    Management.ProcessManagement.Writeline($"{StringPool.newline_x5}", "Invallid WebsiteURL");
+                    Management.ProcessManagement.Writeline(StringPool.newline_x5, "Invallid WebsiteURL");
                     Thread.Sleep(1500);
                     ModdedInput();
                     return;
@@ -1176,10 +1176,10 @@ namespace Advanced_RustServer_Launcher
                 if (Program.starupwipe)
                 {
                     Console.Clear();
-                    Management.ProcessManagement.Writeline($"{StringPool.newline_x5}",
+                    Management.ProcessManagement.Writeline(StringPool.newline_x5,
                         "Do You Want To Change The Map URL On Startup?");
-                    Management.ProcessManagement.Writeline($"{StringPool.newline}", "( Y / N )",
-                        $"{StringPool.newline_x5}");
+                    Management.ProcessManagement.Writeline(StringPool.newline, "( Y / N )",
+                        StringPool.newline_x5);
                     if (ConsoleMenu.Y_N_Menu(ConsoleMenu.YN_Menu.AutoCancel_NO, 20))
                     {
                         Console.Clear();
@@ -1203,10 +1203,10 @@ namespace Advanced_RustServer_Launcher
             void VanillaServerSize()
             {
                 Console.Clear();
-                Management.ProcessManagement.Writeline($"{StringPool.newline_x5}",
+                Management.ProcessManagement.Writeline(StringPool.newline_x5,
                     "What Is The Map Size You Want To Use?");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}", "Empty (enter) will set to: \"4000\"",
-                    $"{StringPool.newline_x5}");
+                Management.ProcessManagement.Writeline(StringPool.newline, "Empty (enter) will set to: \"4000\"",
+                    StringPool.newline_x5);
                 Management.ProcessManagement.inputlocation(true);
                 string ls = Console.ReadLine();
                 // Clamps the parsed size to 1000..6000. Example: 500 becomes 1000 and 8000 becomes
@@ -1244,11 +1244,11 @@ namespace Advanced_RustServer_Launcher
                 string randomseed = $"{StringPool.GetRandomNumber(1, 999999999)}";
 
                 Console.Clear();
-                Management.ProcessManagement.Writeline($"{StringPool.newline_x5}",
+                Management.ProcessManagement.Writeline(StringPool.newline_x5,
                     "What Is The Map Seed You Want To Use?");
-                Management.ProcessManagement.Writeline($"{StringPool.newline}",
+                Management.ProcessManagement.Writeline(StringPool.newline,
                     $"Empty (enter) will set to Random: \"{randomseed}\"",
-                    $"{StringPool.newline_x5}");
+                    StringPool.newline_x5);
                 Management.ProcessManagement.inputlocation(true);
 
                 string ls = Console.ReadLine();
@@ -1270,22 +1270,22 @@ namespace Advanced_RustServer_Launcher
                 if (Program.Hapis_Enabled)
                 {
                     Console.Clear();
-                    Management.ProcessManagement.Writeline($"{StringPool.newline_x5}", "1)  Procedural Map");
-                    Management.ProcessManagement.Writeline($"{StringPool.newline}", "2)  Hapis Island");
-                    Management.ProcessManagement.Writeline($"{StringPool.newline}", "3)  Custom Map");
-                    Management.ProcessManagement.Writeline($"{StringPool.newline_x3}",
+                    Management.ProcessManagement.Writeline(StringPool.newline_x5, "1)  Procedural Map");
+                    Management.ProcessManagement.Writeline(StringPool.newline, "2)  Hapis Island");
+                    Management.ProcessManagement.Writeline(StringPool.newline, "3)  Custom Map");
+                    Management.ProcessManagement.Writeline(StringPool.newline_x3,
                         "What Type Of Map Do You Want To Use??",
-                        $"{StringPool.newline_x5}");
+                        StringPool.newline_x5);
                     MapChoice(ConsoleMenu.MenuPart.Getkey);
                 }
                 else
                 {
                     Console.Clear();
-                    Management.ProcessManagement.Writeline($"{StringPool.newline_x5}", "1)  Procedural Map");
-                    Management.ProcessManagement.Writeline($"{StringPool.newline}", "2)  Custom Map");
-                    Management.ProcessManagement.Writeline($"{StringPool.newline_x3}",
+                    Management.ProcessManagement.Writeline(StringPool.newline_x5, "1)  Procedural Map");
+                    Management.ProcessManagement.Writeline(StringPool.newline, "2)  Custom Map");
+                    Management.ProcessManagement.Writeline(StringPool.newline_x3,
                         "What Type Of Map Do You Want To Use??",
-                        $"{StringPool.newline_x5}");
+                        StringPool.newline_x5);
                     MapChoice(ConsoleMenu.MenuPart.Getkey);
                 }
             }
@@ -1353,7 +1353,7 @@ namespace Advanced_RustServer_Launcher
             string printbat_hostname = $"    +server.hostname \"{EscapeBatchValue(bat_ServerName)}\" ^";
             string printbat_description = $"    +server.description \"{EscapeBatchValue(bat_ServerDescription)}\" ^";
             // Team size comes from the game mode step and already carries its ^ continuation.
-            string printbat_maxteamsize = $"{bat_TeamSize}";
+            string printbat_maxteamsize = bat_TeamSize;
             string printbat_maxplayers = $"    +server.maxplayers {bat_MaxPlayers} ^";
             string printbat_headerimage = $"    +server.headerimage \"{EscapeBatchValue(bat_HeaderURL)}\" ^";
             string printbat_url = $"    +server.url \"{EscapeBatchValue(bat_WebsiteURL)}\" ^";
@@ -1362,45 +1362,45 @@ namespace Advanced_RustServer_Launcher
             string printbat_exithandle = $"{bat_exithandle1}\r\n" + bat_exithandle2;
 
             Console.Clear();
-            Management.ProcessManagement.Writeline($"{StringPool.newline_x5}", "Printing Startup Bat");
+            Management.ProcessManagement.Writeline(StringPool.newline_x5, "Printing Startup Bat");
             Thread.Sleep(ss);
             Console.Write(".");
-            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, $@"{printbat_hostname}", false);
+            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, printbat_hostname, false);
             Thread.Sleep(ss);
             Console.Write(".");
-            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, $@"{printbat_description}", false);
+            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, printbat_description, false);
             Thread.Sleep(ss);
             Console.Write(".");
-            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, $@"{printbat_maxteamsize}", false);
+            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, printbat_maxteamsize, false);
             Management.ProcessManagement.removeletter(3);
             Console.Write("   ");
             Management.ProcessManagement.removeletter(3);
 
             Thread.Sleep(ss);
             Console.Write(".");
-            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, $@"{printbat_maxplayers}", false);
+            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, printbat_maxplayers, false);
             Thread.Sleep(ss);
             Console.Write(".");
 
-            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, $@"{printbat_headerimage}", false);
+            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, printbat_headerimage, false);
             Thread.Sleep(ss);
             Console.Write(".");
 
-            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, $@"{printbat_url}", false);
+            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, printbat_url, false);
             Management.ProcessManagement.removeletter(3);
             Console.Write("   ");
             Management.ProcessManagement.removeletter(3);
 
             Thread.Sleep(ss);
             Console.Write(".");
-            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, $@"{printbat_GlobalChat}", false);
+            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, printbat_GlobalChat, false);
             Thread.Sleep(ss);
             Console.Write(".");
             // Must stay the last argument line, because it lacks the ^ continuation.
-            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, $@"{printbat_SaveInterval}", false);
+            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, printbat_SaveInterval, false);
             Thread.Sleep(ss);
             Console.Write(".");
-            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, $@"{printbat_exithandle}", false);
+            Management.FileManagement.Write_ToFile(StringPool.FinalBatLoc, printbat_exithandle, false);
             Management.ProcessManagement.removeletter(3);
             Console.Write("   ");
             Management.ProcessManagement.removeletter(3);
@@ -1501,7 +1501,7 @@ namespace Advanced_RustServer_Launcher
 
                 string pfl = StringPool.TEMP_DIR + "PortForward.log";
 
-                Management.ProcessManagement.Writeline($"{StringPool.newline_x5}",
+                Management.ProcessManagement.Writeline(StringPool.newline_x5,
                     "Waiting for your ports to be forwarded.");
                 // Spins until the port-forward script writes its log file, then deletes the log and
                 // the script, so a later run waits for its own log.
@@ -1520,11 +1520,11 @@ namespace Advanced_RustServer_Launcher
             }
 
             Console.Clear();
-            Management.ProcessManagement.Writeline($"{StringPool.newline_x5}",
+            Management.ProcessManagement.Writeline(StringPool.newline_x5,
                 "Do You Want Me To Forward The Given Ports On Your Firewall?");
-            Management.ProcessManagement.Writeline($"{StringPool.newline}",
+            Management.ProcessManagement.Writeline(StringPool.newline,
                 "To allow other people on your server, you only have to port-forward your modem after.");
-            Management.ProcessManagement.Writeline($"{StringPool.newline}", "( Y / N )");
+            Management.ProcessManagement.Writeline(StringPool.newline, "( Y / N )");
 
             // Defaults to No after 15 seconds. The while loop never ends on its own. Flow only
             // leaves it through the calls chained inside Forward_Ports.

@@ -954,7 +954,7 @@ namespace Advanced_RustServer_Launcher
         static void RedirectedExitHandler()
         {
             ProcessManagement.Writeline(newLine: StringPool.newline_x5, text: "Server Exit Code:");
-            ProcessManagement.Writeline(newLine: StringPool.newline, text: $"{StringPool.server_Exitcode}", StringPool.newline_x5);
+            ProcessManagement.Writeline(newLine: StringPool.newline, text: StringPool.server_Exitcode, StringPool.newline_x5);
             Console.ReadKey();
 
             if (StringPool.server_Exitcode == "0")
@@ -1116,7 +1116,7 @@ namespace Advanced_RustServer_Launcher
         static bool ProgramIsRunning(string WindowTitle)
         {
             bool isrunning = false;
-            if (Process.GetProcesses().Where(p => p.MainWindowTitle == $"{WindowTitle}").Count() == 1) { isrunning = true; }
+            if (Process.GetProcesses().Where(p => p.MainWindowTitle == WindowTitle).Count() == 1) { isrunning = true; }
             return isrunning;
         }
         /// <summary>
