@@ -175,7 +175,7 @@ namespace Advanced_RustServer_Launcher
             {
                 if (StringPool.updates())
                 {
-                    if (File.Exists(path: (StringPool.SERVERDIR + "UnityPlayer.dll")) && File.Exists(StringPool.NextBatLoc) && File.Exists(StringPool.MainBatLoc))
+                    if (File.Exists(path: StringPool.SERVERDIR + "UnityPlayer.dll") && File.Exists(StringPool.NextBatLoc) && File.Exists(StringPool.MainBatLoc))
                     {
                         SteamHandler.StartSteamCMD(false);
                         return;
@@ -191,7 +191,7 @@ namespace Advanced_RustServer_Launcher
                         bool flag = true;
                         if (flag)
                         {
-                            if (File.Exists(path: (StringPool.SERVERDIR + "UnityPlayer.dll")) && File.Exists(StringPool.NextBatLoc) && File.Exists(StringPool.MainBatLoc))
+                            if (File.Exists(path: StringPool.SERVERDIR + "UnityPlayer.dll") && File.Exists(StringPool.NextBatLoc) && File.Exists(StringPool.MainBatLoc))
                             {
                                 SteamHandler.StartSteamCMD(false);
                             }
@@ -473,7 +473,7 @@ namespace Advanced_RustServer_Launcher
         {
             if (StringPool.updates())
             {
-                if (File.Exists(path: (StringPool.SERVERDIR + "UnityPlayer.dll")) && File.Exists(StringPool.NextBatLoc) && File.Exists(StringPool.MainBatLoc))
+                if (File.Exists(path: StringPool.SERVERDIR + "UnityPlayer.dll") && File.Exists(StringPool.NextBatLoc) && File.Exists(StringPool.MainBatLoc))
                 {
                     SteamHandler.StartSteamCMD(false);
                     return;
@@ -489,7 +489,7 @@ namespace Advanced_RustServer_Launcher
                     bool flag = true;
                     if (flag)
                     {
-                        if (File.Exists(path: (StringPool.SERVERDIR + "UnityPlayer.dll")) && File.Exists(StringPool.NextBatLoc) && File.Exists(StringPool.MainBatLoc))
+                        if (File.Exists(path: StringPool.SERVERDIR + "UnityPlayer.dll") && File.Exists(StringPool.NextBatLoc) && File.Exists(StringPool.MainBatLoc))
                         {
                             SteamHandler.StartSteamCMD(false);
                         }

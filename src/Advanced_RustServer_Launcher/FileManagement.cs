@@ -189,7 +189,7 @@ namespace Advanced_RustServer_Launcher
                         }
                         else
                         {
-                            CMD.Write(string.Format("Error downloading the script.\n  Message: {0}\n  Status: {1}\n  Response: {2}", (object)ex.Message, (object)ex.Status, (object)ex.Response));
+                            CMD.Write(string.Format("Error downloading the script.\n  Message: {0}\n  Status: {1}\n  Response: {2}", ex.Message, ex.Status, ex.Response));
                             CMD.ReadKey();
                             ExitApplication();
                         }

@@ -208,14 +208,14 @@ namespace Advanced_RustServer_Launcher
                         for (int index = 0; index >= 0; --index)
                         {
                             Thread.Sleep(30);
-                            CMD.Write(".", (object)(CMD.CursorVisible = false));
+                            CMD.Write(".", CMD.CursorVisible = false);
                             Thread.Sleep(slp_time_dots);
-                            CMD.Write(".", (object)(CMD.CursorVisible = false));
+                            CMD.Write(".", CMD.CursorVisible = false);
                             Thread.Sleep(slp_time_dots);
-                            CMD.Write(".", (object)(CMD.CursorVisible = false));
+                            CMD.Write(".", CMD.CursorVisible = false);
                             Thread.Sleep(slp_time_dots);
                             removeletter(3);
-                            CMD.Write("   ", (object)(CMD.CursorVisible = false));
+                            CMD.Write("   ", CMD.CursorVisible = false);
                             Thread.Sleep(30);
                             removeletter(3);
                         }
@@ -225,14 +225,14 @@ namespace Advanced_RustServer_Launcher
                         for (int index = time4; index >= 0; --index)
                         {
                             Thread.Sleep(30);
-                            CMD.Write(".", (object)(CMD.CursorVisible = false));
+                            CMD.Write(".", CMD.CursorVisible = false);
                             Thread.Sleep(slp_time_dots);
-                            CMD.Write(".", (object)(CMD.CursorVisible = false));
+                            CMD.Write(".", CMD.CursorVisible = false);
                             Thread.Sleep(slp_time_dots);
-                            CMD.Write(".", (object)(CMD.CursorVisible = false));
+                            CMD.Write(".", CMD.CursorVisible = false);
                             Thread.Sleep(slp_time_dots);
                             removeletter(3);
-                            CMD.Write("   ", (object)(CMD.CursorVisible = false));
+                            CMD.Write("   ", CMD.CursorVisible = false);
                             Thread.Sleep(30);
                             removeletter(3);
                         }
@@ -242,16 +242,16 @@ namespace Advanced_RustServer_Launcher
                 {
                     for (int index = 233; index >= 0; --index)
                     {
-                        CMD.Write("/", (object)(CMD.CursorVisible = false));
+                        CMD.Write("/", CMD.CursorVisible = false);
                         Thread.Sleep(slp_time_turn);
                         removeletter(1);
-                        CMD.Write("—", (object)(CMD.CursorVisible = false));
+                        CMD.Write("—", CMD.CursorVisible = false);
                         Thread.Sleep(slp_time_turn);
                         removeletter(1);
-                        CMD.Write("\\", (object)(CMD.CursorVisible = false));
+                        CMD.Write("\\", CMD.CursorVisible = false);
                         Thread.Sleep(slp_time_turn);
                         removeletter(1);
-                        CMD.Write("|", (object)(CMD.CursorVisible = false));
+                        CMD.Write("|", CMD.CursorVisible = false);
                         Thread.Sleep(slp_time_turn);
                         removeletter(1);
                     }
@@ -315,9 +315,9 @@ namespace Advanced_RustServer_Launcher
             public static void Writeline(string newLine, string text = "", string endspace = "")
             {
                 if (endspace != "")
-                { CMD.Write(string.Format(newLine + "{0," + ((CMD.WindowWidth / 2) + text.Length / 2) + "}", text) + endspace, (object)(CMD.CursorVisible = false)); }
+                { CMD.Write(string.Format(newLine + "{0," + ((CMD.WindowWidth / 2) + text.Length / 2) + "}", text) + endspace, CMD.CursorVisible = false); }
                 else
-                { CMD.Write(string.Format(newLine + "{0," + ((CMD.WindowWidth / 2) + text.Length / 2) + "}", text), (object)(CMD.CursorVisible = false)); }
+                { CMD.Write(string.Format(newLine + "{0," + ((CMD.WindowWidth / 2) + text.Length / 2) + "}", text), CMD.CursorVisible = false); }
             }
 
             public static void inputlocation(bool visible)
@@ -363,7 +363,7 @@ namespace Advanced_RustServer_Launcher
                     Writeline(StringPool.newline, $"And Disable this if enabled.", StringPool.newline_x3);
                 }
 
-                CMD.WriteLine(exception, (object)(CMD.CursorVisible = false));
+                CMD.WriteLine(exception, CMD.CursorVisible = false);
                 Writeline(StringPool.newline_x2, $"Press a key to exit.", StringPool.newline_x3);
                 CMD.ReadKey();
                 ExitApplication();

@@ -858,13 +858,13 @@ namespace Advanced_RustServer_Launcher
         /// </summary>
         internal static void t(string data)
         {
-            if (data.ToString().Contains("CreateDirectory '' failed:") || data.ToString().Contains("(current dir: )"))
+            if (data.Contains("CreateDirectory '' failed:") || data.Contains("(current dir: )"))
             {
                 //Do Nothing
             }
             else
             {
-                if (data.ToString().Contains("Server Shutting Down"))
+                if (data.Contains("Server Shutting Down"))
                 {
                     ProcessManagement.Writeline(StringPool.newline, data, "");
                     return;
