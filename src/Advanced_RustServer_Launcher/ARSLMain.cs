@@ -13,7 +13,6 @@ namespace Advanced_RustServer_Launcher
         {
             void exeCompare()
             {
-                string ExeDir = StringPool.ARSL_EXE_FILE_Dir;
                 string tempLoc = StringPool.TEMP_DIR + StringPool.ARSL_EXE_FILE_NAME;
 
                 if (File.Exists(tempLoc))
@@ -23,7 +22,7 @@ namespace Advanced_RustServer_Launcher
 
                 Management.FileManagement.DownloadFile(StringPool.GITHUB_EXE_URL, tempLoc, StringPool.ARSL_EXE_FILE_NAME);
 
-                var versionCurrent = new Version(FileVersionInfo.GetVersionInfo(ExeDir).FileVersion);
+                var versionCurrent = new Version(FileVersionInfo.GetVersionInfo(StringPool.ARSL_EXE_FILE_Dir).FileVersion);
                 var versionNew = new Version(FileVersionInfo.GetVersionInfo(tempLoc).FileVersion);
 
                 if (versionCurrent < versionNew)
@@ -188,13 +187,9 @@ namespace Advanced_RustServer_Launcher
 
                     if (Y_N_Menu(ConsoleMenu.YN_Menu.AutoCancel_NO, 7))
                     {
-                        bool flag = true;
-                        if (flag)
+                        if (File.Exists(path: StringPool.SERVERDIR + "UnityPlayer.dll") && File.Exists(StringPool.NextBatLoc) && File.Exists(StringPool.MainBatLoc))
                         {
-                            if (File.Exists(path: StringPool.SERVERDIR + "UnityPlayer.dll") && File.Exists(StringPool.NextBatLoc) && File.Exists(StringPool.MainBatLoc))
-                            {
-                                SteamHandler.StartSteamCMD(false);
-                            }
+                            SteamHandler.StartSteamCMD(false);
                         }
                     }
                 }
@@ -420,12 +415,10 @@ namespace Advanced_RustServer_Launcher
 
                     if (Y_N_Menu(ConsoleMenu.YN_Menu.AutoCancel_NO, 7))
                     {
-                        bool flag = true;
-                        while (flag)
+                        while (true)
                         {
                             SteamHandler.StartRustServer();
                         }
-                        return;
                     }
                     else
                     {
@@ -486,13 +479,9 @@ namespace Advanced_RustServer_Launcher
 
                 if (Y_N_Menu(ConsoleMenu.YN_Menu.AutoCancel_NO, 7))
                 {
-                    bool flag = true;
-                    if (flag)
+                    if (File.Exists(path: StringPool.SERVERDIR + "UnityPlayer.dll") && File.Exists(StringPool.NextBatLoc) && File.Exists(StringPool.MainBatLoc))
                     {
-                        if (File.Exists(path: StringPool.SERVERDIR + "UnityPlayer.dll") && File.Exists(StringPool.NextBatLoc) && File.Exists(StringPool.MainBatLoc))
-                        {
-                            SteamHandler.StartSteamCMD(false);
-                        }
+                        SteamHandler.StartSteamCMD(false);
                     }
                 }
             }

@@ -33,8 +33,7 @@ namespace Advanced_RustServer_Launcher
                 {
                     // Every screen moves on by calling the next screen, so this loop body only
                     // runs again if that chain of calls ever returns here.
-                    bool loop = true;
-                    while(loop == true)
+                    while (true)
                     {
                         Console.Clear();
                         // The menu is always redrawn from the question part, so the option list is
@@ -215,8 +214,7 @@ namespace Advanced_RustServer_Launcher
                 // if its Y the extension is installed, else back to the options
                 if (Y_N_Menu(YN_Menu.AutoCancel_NO, menutime))
                 {
-                    bool loop = true;
-                    while (loop == true)
+                    while (true)
                     {
                         Console.Clear();
                         // InstallRustIOModule ends by calling back into this options screen, so
@@ -243,8 +241,7 @@ namespace Advanced_RustServer_Launcher
                 // if its Y the extension is installed, else back to the options
                 if (Y_N_Menu(YN_Menu.AutoCancel_NO, menutime))
                 {
-                    bool loop = true;
-                    while (loop == true)
+                    while (true)
                     {
                         Console.Clear();
                         // InstallDiscordMod also ends by reopening the modded options screen.
@@ -811,8 +808,7 @@ namespace Advanced_RustServer_Launcher
                 // answer_type = true is autocancel
                 if (Y_N_Menu(YN_Menu.AutoCancel_NO, menutime))
                 {
-                    bool loop = true;
-                    while (loop == true)
+                    while (true)
                     {
                         // User input is Y - Continue
                         // If server is not local, return to the wipe menu
@@ -842,8 +838,7 @@ namespace Advanced_RustServer_Launcher
                                 // waits for an answer without auto cancel
                                 if (Y_N_Menu(YN_Menu.NoAutoCancel, 10))
                                 {
-                                    bool loop_2 = true;
-                                    while (loop_2 == true)
+                                    while (true)
                                     {
                                         Client_Wipe_Module();
                                     }
@@ -1194,8 +1189,7 @@ namespace Advanced_RustServer_Launcher
                 // Y/N question with method
                 if (Y_N_Menu(YN_Menu.AutoCancel_NO, menutime))
                 {
-                    bool loop = true;
-                    while (loop == true)
+                    while (true)
                     {
                         Console.Clear();
                         SetNextMapDate();
@@ -1664,8 +1658,7 @@ namespace Advanced_RustServer_Launcher
                 // Ask response, on yes show what will happen and start the re-install
                 if (Y_N_Menu(YN_Menu.AutoCancel_NO, menutime))
                 {
-                    bool loop = true;
-                    while (loop == true)
+                    while (true)
                     {
                         // Re-install request, information about all subdirs
                         Console.Clear();

@@ -106,13 +106,12 @@ namespace Advanced_RustServer_Launcher
                 {
                     if (FileType != nameof(StringPool.FolderFileType.FileType))
                     {
-                        string clearsubdir = FileType; // *.log ect..
                         DirectoryInfo diSource = new DirectoryInfo(SourceDir);
 
-                        foreach (FileInfo fi in diSource.GetFiles(clearsubdir))
+                        foreach (FileInfo fi in diSource.GetFiles(FileType)) // *.log ect..
                         {
                             // the pattern's text without its wildcard, so *.log deletes a.log
-                            if (fi.Name.Contains(clearsubdir.Replace("*", "")))
+                            if (fi.Name.Contains(FileType.Replace("*", "")))
                             {
                                 DeleteFile(fi.FullName);
                             }

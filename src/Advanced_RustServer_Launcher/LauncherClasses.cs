@@ -60,11 +60,9 @@ namespace Advanced_RustServer_Launcher
 
         try
         {
-          string fileName = CreateShortCut_BAT_Path;
-          string arguments = "";
           // The script uses relative paths such as .\CreateShortcut.vbs and the log, so it depends
           // on the working directory passed here.
-          Program.Start_UnRedir_Process(Program.GetConfiguredProcess(ProcessWindowStyle.Hidden, fileName == null ? "" : fileName, arguments == null ? "" : arguments, Assembly.GetExecutingAssembly().Location, false), true);
+          Program.Start_UnRedir_Process(Program.GetConfiguredProcess(ProcessWindowStyle.Hidden, CreateShortCut_BAT_Path, "", Assembly.GetExecutingAssembly().Location, false), true);
         }
         catch (Exception in_Ex)
         {

@@ -189,9 +189,7 @@ namespace Advanced_RustServer_Launcher
             {
                 if (nmbr != 0)
                 {
-                    int num1 = CMD.CursorLeft - nmbr;
-                    int num2 = CMD.CursorTop;
-                    CMD.SetCursorPosition(num1, num2);
+                    CMD.SetCursorPosition(CMD.CursorLeft - nmbr, CMD.CursorTop);
                 }
             }
 

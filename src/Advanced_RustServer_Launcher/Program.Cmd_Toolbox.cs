@@ -572,13 +572,12 @@ namespace Advanced_RustServer_Launcher
                 // The literal "FileType" works as a "do nothing" value.
                 if (FileType != "FileType")
                 {
-                    string FType = FileType;
                     DirectoryInfo oDir = new DirectoryInfo(SourceDir);
-                    foreach (FileInfo file in oDir.GetFiles(FType))
+                    foreach (FileInfo file in oDir.GetFiles(FileType))
                     {
                         // After GetFiles has matched the pattern, the name is tested against the
                         // pattern text without its wildcard, so "*.exe" deletes a.exe.
-                        if (file.Name.Contains(FType.Replace("*", "")))
+                        if (file.Name.Contains(FileType.Replace("*", "")))
                         {
                             DeleteFile(file.FullName);
                         }
@@ -596,7 +595,6 @@ namespace Advanced_RustServer_Launcher
             // A random query value makes the URL unique on each run, so no proxy or CDN cache
             // hands back an old file.
             string addrandom = downloadUrl + "?random=" + Program.random.Next().ToString();
-            string NoAcss = outputFile;
             WebClient client = new WebClient();
             try
             {
@@ -628,9 +626,9 @@ namespace Advanced_RustServer_Launcher
                     ProcessManagement.Writeline("\n\n\n\n\n", "Failed to connect to Github...", "");
                     Thread.Sleep(Program.WaitTime);
                     Console.Clear();
-                    if (File.Exists(NoAcss))
+                    if (File.Exists(outputFile))
                     {
-                        FileManagement.DeleteFile(NoAcss);
+                        FileManagement.DeleteFile(outputFile);
                     }
                     ARSLMain.ARSL_Launcher(Program.Launcher.exefailhandle, true);
                 }
@@ -640,9 +638,9 @@ namespace Advanced_RustServer_Launcher
                     ProcessManagement.Writeline("\n\n\n\n\n", "Failed to connect to Steam...", "");
                     Thread.Sleep(Program.WaitTime);
                     Console.Clear();
-                    if (File.Exists(NoAcss))
+                    if (File.Exists(outputFile))
                     {
-                        FileManagement.DeleteFile(NoAcss);
+                        FileManagement.DeleteFile(outputFile);
                     }
                     ARSLMain.ARSL_Launcher(Program.Launcher.steamfailhandle, true);
                 }
@@ -652,9 +650,9 @@ namespace Advanced_RustServer_Launcher
                     ProcessManagement.Writeline("\n\n\n\n\n", "Failed to Download to Oxide...", "");
                     Thread.Sleep(Program.WaitTime);
                     Console.Clear();
-                    if (File.Exists(NoAcss))
+                    if (File.Exists(outputFile))
                     {
-                        FileManagement.DeleteFile(NoAcss);
+                        FileManagement.DeleteFile(outputFile);
                     }
                     ServerUpdateHandler.OxideFailFallbackHandler();
                 }

@@ -144,7 +144,7 @@ namespace Advanced_RustServer_Launcher
                         Writeline(StringPool.newline_x3, $"Oxide was already patched today.", "");
                         Writeline(StringPool.newline, $"Do you want to patch Oxide again?", "");
                         Writeline(StringPool.newline, $"( Y / N )", StringPool.newline_x5);
-                        if (ConsoleMenu.Y_N_Menu(ConsoleMenu.YN_Menu.AutoCancel_YES, 7)) { Boolean ask = true; while (ask) { CMD.Clear(); Oxide_Patcher(); } } // Forgot to patch before, patch again.
+                        if (ConsoleMenu.Y_N_Menu(ConsoleMenu.YN_Menu.AutoCancel_YES, 7)) { while (true) { CMD.Clear(); Oxide_Patcher(); } } // Forgot to patch before, patch again.
                         else
                         {
                             CMD.Clear();
@@ -284,7 +284,7 @@ namespace Advanced_RustServer_Launcher
                     Writeline(StringPool.newline_x5, $"Do You Want To Change The MapURL?", "");
                     Writeline(StringPool.newline, $"( Y / N )", StringPool.newline_x5);
                     if (ConsoleMenu.Y_N_Menu(ConsoleMenu.YN_Menu.AutoCancel_NO, 7))
-                    { Boolean ask = true; while (ask) { CMD.Clear(); ChangeURL(); } }
+                    { while (true) { CMD.Clear(); ChangeURL(); } }
                     else
                     { CMD.Clear(); ARSLMain.Install_Date_Check(); }
                 }

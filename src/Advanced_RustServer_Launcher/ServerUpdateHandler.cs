@@ -204,9 +204,6 @@ namespace Advanced_RustServer_Launcher
                 // A missing log (already echoed and deleted by an earlier run) is passed over.
                 if (File.Exists(ServerUpdateLOG))
                 {
-                    string sequentialRead = File.ReadAllText(ServerUpdateLOG);
-                    List<string> sequentialReadLines = File.ReadAllLines(ServerUpdateLOG).ToList(); //this returns a List<>
-
                     Console.Clear();
                     TextColor("Gray");
 
@@ -424,10 +421,8 @@ namespace Advanced_RustServer_Launcher
                         Writeline(newline, "( Y / N )", newline_x5);
                         if (Y_N_Menu(YN_Menu.AutoCancel_YES))
                         {
-                            bool oxidePatchSelector = true;
-                            // The loop flag is never cleared, so patching repeats until
-                            // Oxide_Patcher leaves through another path.
-                            while (oxidePatchSelector)
+                            // Patching repeats until Oxide_Patcher leaves through another path.
+                            while (true)
                             {
                                 Console.Clear();
                                 Oxide_Patcher();
@@ -614,10 +609,8 @@ namespace Advanced_RustServer_Launcher
 
                 if (Y_N_Menu())
                 {
-                    bool changemapurl = true;
-                    // The loop flag is never cleared; leaving it relies on ChangeURL's own
-                    // follow-on calls.
-                    while (changemapurl)
+                    // Leaving the loop relies on ChangeURL's own follow-on calls.
+                    while (true)
                     {
                         Console.Clear();
                         ChangeURL();

@@ -644,13 +644,10 @@ namespace Advanced_RustServer_Launcher
                     // Yes copies the backup into TEMP_DIR, over a users.cfg already there.
                     if (ConsoleMenu.Y_N_Menu(ConsoleMenu.YN_Menu.AutoCancel_NO, 15))
                     {
-                        var keepworking = true;
-                        while (keepworking)
+                        while (true)
                         {
                             CopyCFG();
                         }
-
-                        return;
                     }
 
                     ownerid();
@@ -763,8 +760,7 @@ namespace Advanced_RustServer_Launcher
             // wizard calls.
             if (ConsoleMenu.Y_N_Menu(ConsoleMenu.YN_Menu.AutoCancel_NO, 60))
             {
-                var keepworking = true;
-                while (keepworking)
+                while (true)
                 {
                     CheckAdminMemory();
                 }
@@ -801,8 +797,7 @@ namespace Advanced_RustServer_Launcher
                 Management.ProcessManagement.Writeline(StringPool.newline, "( Y / N )");
                 if (ConsoleMenu.Y_N_Menu(ConsoleMenu.YN_Menu.AutoCancel_NO, 15))
                 {
-                    var keepworking = true;
-                    while (keepworking)
+                    while (true)
                     {
                         setsoftcore();
                     }
@@ -863,8 +858,7 @@ namespace Advanced_RustServer_Launcher
                 Management.ProcessManagement.Writeline(StringPool.newline, "( Y / N )");
                 if (ConsoleMenu.Y_N_Menu(ConsoleMenu.YN_Menu.AutoCancel_NO, 15))
                 {
-                    var keepworking = true;
-                    while (keepworking)
+                    while (true)
                     {
                         sethardcore();
                     }
@@ -1067,8 +1061,7 @@ namespace Advanced_RustServer_Launcher
                         "This will set your server to modded/community.");
                     if (ConsoleMenu.Y_N_Menu(ConsoleMenu.YN_Menu.NoAutoCancel, 30))
                     {
-                        var keepworking = true;
-                        while (keepworking)
+                        while (true)
                         {
                             Console.Clear();
                             StringPool.Settings.Change_ConfigSetting(StringPool.Serverconfig, "        Oxide: false",
@@ -1492,12 +1485,9 @@ namespace Advanced_RustServer_Launcher
                 Thread.Sleep(250); //printbatsalt
 
                 Console.Clear();
-                string batlocation = StringPool.PortForwardBat;
-                string batcalls = "";
-
                 // Starts the generated firewall script. The script relaunches itself elevated
                 // through powershell runas when fltmc fails, so it may run in a separate window.
-                SteamHandler.GeneralRedirect(batlocation, batcalls, false, true);
+                SteamHandler.GeneralRedirect(StringPool.PortForwardBat, "", false, true);
 
                 string pfl = StringPool.TEMP_DIR + "PortForward.log";
 
@@ -1530,8 +1520,7 @@ namespace Advanced_RustServer_Launcher
             // leaves it through the calls chained inside Forward_Ports.
             if (ConsoleMenu.Y_N_Menu(ConsoleMenu.YN_Menu.AutoCancel_NO, 15))
             {
-                var keepworking = true;
-                while (keepworking)
+                while (true)
                 {
                     Forward_Ports();
                 }

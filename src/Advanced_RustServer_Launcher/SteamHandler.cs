@@ -96,8 +96,7 @@ namespace Advanced_RustServer_Launcher
             {
                 // Always scans ServerUpdateLOG, whatever FileToRead is.
                 List<string> lines = System.IO.File.ReadAllLines(StringPool.ServerUpdateLOG).ToList();
-                var ff = System.IO.File.ReadAllLines(FileToRead);
-                string t = string.Concat(ff).Trim();
+                string t = string.Concat(System.IO.File.ReadAllLines(FileToRead)).Trim();
                 foreach (string line in lines)
                 {
                     if (t == "" || t == " " || t == "\n")
@@ -121,10 +120,6 @@ namespace Advanced_RustServer_Launcher
                 // A missing log (already echoed and deleted by an earlier run) is passed over.
                 if (File.Exists(StringPool.ServerUpdateLOG) == true)
                 {
-                    string newData = "";
-                    newData = System.IO.File.ReadAllText(StringPool.ServerUpdateLOG);
-                    List<string> lines = System.IO.File.ReadAllLines(StringPool.ServerUpdateLOG).ToList();
-
                     Console.Clear();
                     ProcessManagement.TextColor("Gray");
                     // The marker path is built from STEAM_CMD_DIR, so it only matches when the log
@@ -213,7 +208,6 @@ namespace Advanced_RustServer_Launcher
                 // completion.
                 if (length == 20)
                 {
-                    int i = 0;
                     do
                     {
                         // With two writes between checks, one full 20-count pass is 21 writes,
@@ -240,7 +234,6 @@ namespace Advanced_RustServer_Launcher
                         IsReadyCheck(CompletionText, false); if (ServerIsReady == true) { break; }
                         write("00:00");
                         IsReadyCheck(CompletionText, false); if (ServerIsReady == true) { break; }
-                        i++;
                     } while (ServerIsReady == false);
                 }
                 // A 60 s countdown followed by a nested 20 s one. A full pass is 61 + 21 writes,
@@ -328,13 +321,9 @@ namespace Advanced_RustServer_Launcher
                 // five characters, or leftovers stay on screen.
                 void write(string newtime)
                 {
-                    string text = newtime;
-                    int left = 0;
-                    // left is always 0, so the cursor is always hidden.
-                    Console.CursorVisible = (left != 0);
-                    // The bool goes to the format-argument overload; the time text has no
-                    // placeholders, so it is printed as is.
-                    Console.Write(text, (left != 0));
+                    // The assignment hides the cursor, and its value goes to the format-argument
+                    // overload; the time text has no placeholders, so it is printed as is.
+                    Console.Write(newtime, Console.CursorVisible = false);
                     Thread.Sleep(1100);
                     removeletter(5);
                 }
@@ -401,7 +390,6 @@ namespace Advanced_RustServer_Launcher
                 // CMDIsReady.
                 if (length == 20)
                 {
-                    int i = 0;
                     do
                     {
                         write("00:20"); write("00:19");
@@ -437,12 +425,10 @@ namespace Advanced_RustServer_Launcher
                         write("00:00");
                         IsReadyCheck(CompletionText);
                         if (CMDIsReady == true) { break; }
-                        i++;
                     } while (CMDIsReady == false);
                 }
                 if (length == 60)
                 {
-                    int i = 0;
                     do
                     {
                         // Runs on every pass here, not only the first, so every repeat also steps
@@ -545,15 +531,11 @@ namespace Advanced_RustServer_Launcher
 
                         count(20);
                         if (CMDIsReady == true) { break; }
-                        i++;
                     } while (CMDIsReady == false);
                 }
                 void write(string newtime)
                 {
-                    string text = newtime;
-                    int left = 0;
-                    Console.CursorVisible = (left != 0);
-                    Console.Write(text, (left != 0));
+                    Console.Write(newtime, Console.CursorVisible = false);
                     Thread.Sleep(1100);
                     removeletter(5);
                 }
@@ -629,8 +611,7 @@ namespace Advanced_RustServer_Launcher
             void comparetest(string WriteToFile, string MatchToSearch, bool toconsole)
             {
                 List<string> lines = System.IO.File.ReadAllLines(StringPool.SteamUpdateLOG).ToList();
-                var ff = System.IO.File.ReadAllLines(StringPool.SteamUpdateLOG);
-                string t = string.Concat(ff).Trim();
+                string t = string.Concat(System.IO.File.ReadAllLines(StringPool.SteamUpdateLOG)).Trim();
                 foreach (string line in lines)
                 {
                     if (t == "" || t == " " || t == "\n")
@@ -982,10 +963,8 @@ namespace Advanced_RustServer_Launcher
                     if (ConsoleMenu.Y_N_Menu(ConsoleMenu.YN_Menu.AutoCancel_YES, 10) == true)
                     {
                         //--What Should Happen If YES Is Selected--
-                        bool loop = true;
-                        // loop is never set to false, so this repeats until ARSL_Launcher does not
-                        // return or the process ends.
-                        while (loop == true)//Keep Restarting Till No Has Been Selected or App Terminates.
+                        // This repeats until ARSL_Launcher does not return or the process ends.
+                        while (true)//Keep Restarting Till No Has Been Selected or App Terminates.
                         {
                             //--Start Server And Restart This While Loop--
                             Console.Clear();
@@ -1115,9 +1094,7 @@ namespace Advanced_RustServer_Launcher
         /// </summary>
         static bool ProgramIsRunning(string WindowTitle)
         {
-            bool isrunning = false;
-            if (Process.GetProcesses().Where(p => p.MainWindowTitle == WindowTitle).Count() == 1) { isrunning = true; }
-            return isrunning;
+            return Process.GetProcesses().Where(p => p.MainWindowTitle == WindowTitle).Count() == 1;
         }
         /// <summary>
         /// Returns whether the stored map date has been reached.
