@@ -16,9 +16,9 @@ namespace Advanced_RustServer_Launcher
     /// </summary>
     private static void AddShortCut(string MAIN_APP_DIR, string SERVERDIR, string TEMP_DIR, string shortcutname)
     {
-      string v00 = "\"AddShortCut\"";
-      string v01 = "\"MainMethod\"";
-      string v02 = "\"083.001.001\"";
+      string err_mod_source = "\"AddShortCut\"";
+      string err_mod_method = "\"MainMethod\"";
+      string err_mod_ID = "\"083.001.001\"";
       try
       {
         string DestinationPath = SERVERDIR;
@@ -66,7 +66,7 @@ namespace Advanced_RustServer_Launcher
         }
         catch (Exception in_Ex)
         {
-          Program.ErrorHandler(v00, "\"CreateShortcut\"", "\"070.002.002\"", "" + in_Ex);
+          Program.ErrorHandler(err_mod_source, "\"CreateShortcut\"", "\"070.002.002\"", "" + in_Ex);
         }
 
         // This waits a fixed 250 ms so the script can finish before it and its log are deleted. It
@@ -97,7 +97,7 @@ namespace Advanced_RustServer_Launcher
       }
       catch (Exception ex)
       {
-        Program.ErrorHandler(v00, v01, v02, "" + ex);
+        Program.ErrorHandler(err_mod_source, err_mod_method, err_mod_ID, "" + ex);
       }
     }
   }

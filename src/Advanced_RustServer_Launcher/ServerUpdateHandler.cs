@@ -83,9 +83,9 @@ namespace Advanced_RustServer_Launcher
                     Writeline(newline, "2)  Modded", "");
                     Writeline(newline_x3, "Do You Want a Modded Server or Vanilla?", newline_x5);
 
-                    ConsoleKey R = Console.ReadKey(true).Key;
+                    ConsoleKey key = Console.ReadKey(true).Key;
                     Console.Clear();
-                    switch (R)
+                    switch (key)
                     {
                         case ConsoleKey.D1:
                         case ConsoleKey.NumPad1:
@@ -166,11 +166,11 @@ namespace Advanced_RustServer_Launcher
                 // full pass over the file.
                 List<string> sequentialRead = File.ReadAllLines(ServerUpdateLOG).ToList();
                 // The file's lines joined and trimmed, so a log of blank lines counts as empty.
-                string missingfile = string.Concat(File.ReadAllLines(FileToRead)).Trim();
+                string logText = string.Concat(File.ReadAllLines(FileToRead)).Trim();
 
                 foreach (string line in sequentialRead)
                 {
-                    if (missingfile == "" || missingfile == " " || missingfile == "\n")
+                    if (logText == "" || logText == " " || logText == "\n")
                     {
                         TextColor("Red");
                         Writeline(newline_x5, "Server Install Went Wrong!", newline_x5);

@@ -148,8 +148,8 @@ namespace Advanced_RustServer_Launcher
             {
                 if (Program.Aux1_Enabled == true)
                 {
-                    var ike = Console.ReadKey(true).Key;
-                    switch (ike)
+                    var key = Console.ReadKey(true).Key;
+                    switch (key)
                     {
                         case ConsoleKey.D1:
                         case ConsoleKey.NumPad1:
@@ -178,8 +178,8 @@ namespace Advanced_RustServer_Launcher
                 }
                 else
                 {
-                    var ike = Console.ReadKey(true).Key;
-                    switch (ike)
+                    var key = Console.ReadKey(true).Key;
+                    switch (key)
                     {
                         case ConsoleKey.D1:
                         case ConsoleKey.NumPad1:
@@ -908,8 +908,8 @@ namespace Advanced_RustServer_Launcher
 
             if (modetype == gmode.M1A)
             {
-                var iie = Console.ReadKey(true).Key;
-                switch (iie)
+                var key = Console.ReadKey(true).Key;
+                switch (key)
                 {
                     case ConsoleKey.D1:
                     case ConsoleKey.NumPad1:
@@ -1287,8 +1287,8 @@ namespace Advanced_RustServer_Launcher
             {
                 if (Program.Hapis_Enabled)
                 {
-                    var ike = Console.ReadKey(true).Key;
-                    switch (ike)
+                    var key = Console.ReadKey(true).Key;
+                    switch (key)
                     {
                         case ConsoleKey.D1:
                         case ConsoleKey.NumPad1:
@@ -1312,8 +1312,8 @@ namespace Advanced_RustServer_Launcher
                 }
                 else
                 {
-                    var ike = Console.ReadKey(true).Key;
-                    switch (ike)
+                    var key = Console.ReadKey(true).Key;
+                    switch (key)
                     {
                         case ConsoleKey.D1:
                         case ConsoleKey.NumPad1:

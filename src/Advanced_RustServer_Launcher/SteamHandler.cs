@@ -96,10 +96,10 @@ namespace Advanced_RustServer_Launcher
             {
                 // Always scans ServerUpdateLOG, whatever FileToRead is.
                 List<string> lines = System.IO.File.ReadAllLines(StringPool.ServerUpdateLOG).ToList();
-                string t = string.Concat(System.IO.File.ReadAllLines(FileToRead)).Trim();
+                string logText = string.Concat(System.IO.File.ReadAllLines(FileToRead)).Trim();
                 foreach (string line in lines)
                 {
-                    if (t == "" || t == " " || t == "\n")
+                    if (logText == "" || logText == " " || logText == "\n")
                     {
                         ProcessManagement.TextColor("Red");
                         ProcessManagement.Writeline(StringPool.newline_x5, "Server Install Went Wrong!", StringPool.newline_x5);
@@ -611,10 +611,10 @@ namespace Advanced_RustServer_Launcher
             void comparetest(string WriteToFile, string MatchToSearch, bool toconsole)
             {
                 List<string> lines = System.IO.File.ReadAllLines(StringPool.SteamUpdateLOG).ToList();
-                string t = string.Concat(System.IO.File.ReadAllLines(StringPool.SteamUpdateLOG)).Trim();
+                string logText = string.Concat(System.IO.File.ReadAllLines(StringPool.SteamUpdateLOG)).Trim();
                 foreach (string line in lines)
                 {
-                    if (t == "" || t == " " || t == "\n")
+                    if (logText == "" || logText == " " || logText == "\n")
                     {
                         ProcessManagement.TextColor("Red");
                         ProcessManagement.Writeline(StringPool.newline_x5, "Server Install Went Wrong!", StringPool.newline_x5);
@@ -629,7 +629,7 @@ namespace Advanced_RustServer_Launcher
                 }
             }//comparetest();
 
-            bool Earraising = false;
+            bool errorRaised = false;
             if (File.Exists(StringPool.SteamUpdateLOG) == true)
             {
                 Console.Clear();
@@ -662,11 +662,11 @@ namespace Advanced_RustServer_Launcher
                                             Console.WriteLine(line);
                                             FileManagement.Write_ToFile(StringPool.NEW_SteamUpdateLOG, "F: " + line, false);
                                             Thread.Sleep(400);
-                                            if (!Earraising)
+                                            if (!errorRaised)
                                             {
                                                 // Once any line is echoed in this way, the message
                                                 // box below is shown a single time.
-                                                Earraising = true;
+                                                errorRaised = true;
                                             }
                                         }
                                     }
@@ -680,7 +680,7 @@ namespace Advanced_RustServer_Launcher
 
 
                 string message = "Empty strings in SteamCMD update log,\r\nPlease contact Sam Rivers.";
-                if (Earraising)
+                if (errorRaised)
                 {
                     MessageBox.Show(message);
                 }
@@ -775,7 +775,7 @@ namespace Advanced_RustServer_Launcher
             {
                 // Only the main batch file's output is shown; null data at stream end becomes an
                 // empty line.
-                if (executable == StringPool.MainBatLoc) { t(DRE.Data ?? ""); }
+                if (executable == StringPool.MainBatLoc) { WriteServerOutput(DRE.Data ?? ""); }
             };
             try
             {
@@ -837,7 +837,7 @@ namespace Advanced_RustServer_Launcher
         /// Prints a line of server output, except lines with the two empty-directory messages,
         /// which are dropped.
         /// </summary>
-        internal static void t(string data)
+        internal static void WriteServerOutput(string data)
         {
             if (data.Contains("CreateDirectory '' failed:") || data.Contains("(current dir: )"))
             {
