@@ -153,7 +153,7 @@ namespace Advanced_RustServer_Launcher
                         if (downloadfile.Contains(StringPool.ARSL_EXE_FILE_NAME))
                         {
                             CMD.Clear();
-                            Writeline("\n\n\n\n\n", $"Failed to connect to Github...", "");
+                            Writeline(StringPool.newline_x5, "Failed to connect to Github...", "");
                             Thread.Sleep(Program.WaitTime);
                             CMD.Clear();
 
@@ -165,7 +165,7 @@ namespace Advanced_RustServer_Launcher
                         else if (downloadfile.Contains("steamcmd.zip"))
                         {
                             CMD.Clear();
-                            Writeline("\n\n\n\n\n", $"Failed to connect to Steam...", "");
+                            Writeline(StringPool.newline_x5, "Failed to connect to Steam...", "");
                             Thread.Sleep(Program.WaitTime);
                             CMD.Clear();
 
@@ -177,7 +177,7 @@ namespace Advanced_RustServer_Launcher
                         else if (downloadfile.Contains("Oxide"))
                         {
                             CMD.Clear();
-                            Writeline("\n\n\n\n\n", $"Failed to Download to Oxide...", "");
+                            Writeline(StringPool.newline_x5, "Failed to Download to Oxide...", "");
                             Thread.Sleep(Program.WaitTime);
                             CMD.Clear();
 

@@ -290,12 +290,12 @@ namespace Advanced_RustServer_Launcher
                 if (oneline)
                 {
                     CMD.Clear();
-                    Writeline("\n\n\n\n\n", $"{text} ", "");
+                    Writeline(StringPool.newline_x5, $"{text} ", "");
                 }
 
                 if (!oneline)
                 {
-                    Writeline($"\n", $"{text} ", "");
+                    Writeline(StringPool.newline, $"{text} ", "");
                 }
 
                 for (int i = 0; i < times; i++)

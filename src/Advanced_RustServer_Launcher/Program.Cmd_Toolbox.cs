@@ -349,11 +349,11 @@ namespace Advanced_RustServer_Launcher
                 // In one-line mode the screen is cleared and the text placed five lines down, near
                 // the middle of the screen.
                 Console.Clear();
-                Writeline("\n\n\n\n\n", text + " ", "");
+                Writeline(Program.newline_x5, text + " ", "");
             }
             if (!oneline)
             {
-                Writeline("\n", text + " ", "");
+                Writeline(Program.newline, text + " ", "");
             }
             // Writes the counter with set amount of times with a set speed
             for (int i = 0; i < times; i++)
@@ -623,7 +623,7 @@ namespace Advanced_RustServer_Launcher
                 if (downloadfile.Contains(Program.ARSL_EXE_FILE_NAME))
                 {
                     Console.Clear();
-                    ProcessManagement.Writeline("\n\n\n\n\n", "Failed to connect to Github...", "");
+                    ProcessManagement.Writeline(Program.newline_x5, "Failed to connect to Github...", "");
                     Thread.Sleep(Program.WaitTime);
                     Console.Clear();
                     if (File.Exists(outputFile))
@@ -635,7 +635,7 @@ namespace Advanced_RustServer_Launcher
                 else if (downloadfile.Contains("steamcmd.zip"))
                 {
                     Console.Clear();
-                    ProcessManagement.Writeline("\n\n\n\n\n", "Failed to connect to Steam...", "");
+                    ProcessManagement.Writeline(Program.newline_x5, "Failed to connect to Steam...", "");
                     Thread.Sleep(Program.WaitTime);
                     Console.Clear();
                     if (File.Exists(outputFile))
@@ -647,7 +647,7 @@ namespace Advanced_RustServer_Launcher
                 else if (downloadfile.Contains("Oxide"))
                 {
                     Console.Clear();
-                    ProcessManagement.Writeline("\n\n\n\n\n", "Failed to Download to Oxide...", "");
+                    ProcessManagement.Writeline(Program.newline_x5, "Failed to Download to Oxide...", "");
                     Thread.Sleep(Program.WaitTime);
                     Console.Clear();
                     if (File.Exists(outputFile))

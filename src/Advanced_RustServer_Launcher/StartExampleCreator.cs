@@ -449,7 +449,7 @@ namespace Advanced_RustServer_Launcher
             {
                 Console.Clear();
                 Management.ProcessManagement.Writeline(StringPool.newline_x5, "Unable to Receive IP-Adress.");
-                Thread.Sleep(1500);
+                Thread.Sleep(Program.WaitTime);
                 // The retry runs the rest of the wizard itself.
                 ServerIP();
                 return;
@@ -1153,7 +1153,7 @@ namespace Advanced_RustServer_Launcher
                 {
                     Console.Clear();
                     Management.ProcessManagement.Writeline(StringPool.newline_x5, "Invallid WebsiteURL");
-                    Thread.Sleep(1500);
+                    Thread.Sleep(Program.WaitTime);
                     ModdedInput();
                     return;
                 }
