@@ -79,7 +79,7 @@ namespace Advanced_RustServer_Launcher
                 }
 
                 // check to see if the URL is empty
-                if (InputURL.Equals("") || InputURL.Equals(""))
+                if (InputURL.Equals(""))
                     return false; // is empty
 
                 // Check if input is file.

@@ -86,7 +86,7 @@ namespace Advanced_RustServer_Launcher
                 return false;
             }
             // An empty string is rejected first. A null input throws here instead.
-            if (InputURL.Equals("") || InputURL.Equals("")) { return false; }
+            if (InputURL.Equals("")) { return false; }
             // A purely numeric entry such as "8080" would otherwise pass once a scheme is added,
             // so it is rejected.
             if (int.TryParse(InputURL, out _)) { return false; }
