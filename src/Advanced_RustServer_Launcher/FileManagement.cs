@@ -201,11 +201,11 @@ namespace Advanced_RustServer_Launcher
             { // Extracts from a .zip file
 
                 #region UNZIP_METHOD
-                using (ZipArchive archive = ZipFile.Open(@sourceZipFilePath, ZipArchiveMode.Read))
+                using (ZipArchive archive = ZipFile.Open(sourceZipFilePath, ZipArchiveMode.Read))
                 {
                     if (!overwrite)
                     {
-                        archive.ExtractToDirectory(@destinationDirectoryName);
+                        archive.ExtractToDirectory(destinationDirectoryName);
                         return;
                     }
 

@@ -28,7 +28,7 @@ namespace Advanced_RustServer_Launcher
             this.Text = AppName;
         }
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void Form_Window_Load(object sender, EventArgs e)
         {
             this.OnLoad(sender, e);
         }
@@ -406,7 +406,7 @@ namespace Advanced_RustServer_Launcher
             this.Name = "Form_Window";
             this.Padding = new Padding(3);
             this.FormClosing += FormWindow_FormClosing;
-            this.Load += Form1_Load;
+            this.Load += Form_Window_Load;
             this.Resize += BorderLessForm_Resize;
             TitleBarButtons.ResumeLayout(false);
             panelTitleBar.ResumeLayout(false);
